@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+#if WINDOWS
 using System.Windows.Forms;
+#endif
 using System.Threading;
 using csrErrorMessage;
  

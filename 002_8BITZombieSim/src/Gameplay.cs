@@ -5,7 +5,9 @@ using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System.Xml.Serialization;
+#if WINDOWS
 using System.Windows.Forms;
+#endif
 using System.IO;
 using System.Diagnostics;
 

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework;
+#if WINDOWS
 using System.Windows.Forms;
+#endif
 using System.Globalization;
 
 namespace _8_BIT_Zombie_Sim

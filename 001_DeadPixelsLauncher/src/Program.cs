@@ -40,7 +40,7 @@ namespace Dead_Pixels_Launcher
                 Thread formthread = new Thread((param) => { error.ShowDialog(); });
                 // ShowDialog on a Windows Forms dialog needs a single-threaded apartment, and a
                 // new thread defaults to multithreaded, so this must be set before Start.
-                formthread.SetApartmentState(ApartmentState.STA);
+                formthread.TrySetApartmentState(ApartmentState.STA);
                 formthread.Start();
             }
             

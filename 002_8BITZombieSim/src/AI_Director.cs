@@ -778,7 +778,7 @@ namespace _8_BIT_Zombie_Sim
             // only skips to the end while the timer runs or the game is not in play.
             if (gameType == 2)
             {
-                if (lastStand.timer != 0 || gamestate != GamePlayState.inGame)
+                if (lastStand.timer != 0 || gamestate != GamePlayState.normal)
                     return;
             }
 

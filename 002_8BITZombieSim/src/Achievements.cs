@@ -53,6 +53,7 @@ namespace _8_BIT_Zombie_Sim
             addAchievement("DontRaidBuildings", "It don't belong to me.", "Complete a game without raiding a building.");
             addAchievement("FinishCoopGame", "Two against the world.", "Finish a co-op game on any difficulty.");
             addAchievement("FinishSolution", "True ending.", "Finish the solution game mode on any difficulty.");
+            addAchievement("Skill1", "Master of one skill.", "Max level a skill.");
             addAchievement("SkillAll", "Master of all skills.", "Max level all skills.");
             addAchievement("Wanted", "Supply and demand", "Sell a wanted item to a trader");
             addAchievement("StoreOneMillion", "If you've got the cash.", "Spend over a million dollars in trader stores.", "CashSpent", 1000000);

@@ -673,7 +673,7 @@ namespace _8_BIT_Zombie_Sim
                 //premise
                 Sprite.drawText(new Vector2(pos + 265, 80), "A quick search found", 3.0f, Color.White, Justification.centered);
                 //item selected details
-                InGameMenu.DrawDetailed(new Vector2(pos + 7 + x, 200), character, playerStats, Listofitems[playerNo][itemSelected[playerNo]], 0, inventory[playerNo][Listofitems[playerNo][itemSelected[playerNo]]], bothAlive? MenuType.scavangeInventory: MenuType.scavangeScreen);
+                InGameMenu.DrawDetailed(new Vector2(pos + 7 + x, 200), character, playerStats, Listofitems[playerNo][itemSelected[playerNo]], 0, inventory[playerNo][Listofitems[playerNo][itemSelected[playerNo]]], bothAlive? MenuType.CoopFound: MenuType.found);
             }
             else
             {

@@ -421,6 +421,8 @@ namespace _8_BIT_Zombie_Sim
                     }
                 }
             }
+            // A block of its own, so these names do not clash with the movement ones above.
+            {
             String[] getButton1 = playerStats[0].buttonNames(GameAction.useItem);
             if (getButton1 == null)
             {
@@ -472,6 +474,7 @@ namespace _8_BIT_Zombie_Sim
             else
             {
                 tutotialHolder.Add("To go into your a building use " + getButton7[0] + " next to a clear door.");
+            }
             }
             //generic tatortips
 
@@ -1037,9 +1040,9 @@ namespace _8_BIT_Zombie_Sim
                 }
                 // Assumes a boss is in the zombie list whenever hasBossZombie is true; otherwise
                 // bossZombie is null and this throws.
-                if(bossZombie.type == ZombieType.cleaner)
+                if(bossZombie.type == ZombieType.ted)
                 {
-                    // Boss streets top up zombies every 720 frames (cleaner) or 900 frames (other
+                    // Boss streets top up zombies every 720 frames (ted) or 900 frames (other
                     // bosses), but only while fewer than 30 are alive.
                     if(streets[streetNo].zombies.Count()<30 && gameplayTime%720 == 0)
                     {
@@ -3201,7 +3204,7 @@ namespace _8_BIT_Zombie_Sim
         private void drawControlSelector(int playerno, int pos, bool canback)
         {
             Sprite.drawText(new Vector2(pos, 225), "Player " + (playerno + 1), 4, Color.White, Justification.centered);
-            if (playerStats[playerno].controlSelected && playerStats[playerno].padNo != PlayerStats.playerPads.nopad)
+            if (playerStats[playerno].controlSelected && playerStats[playerno].padNo != PlayerStats.playerPads.pad0)
             {
                 if (playerStats[playerno].padNo == PlayerStats.playerPads.keyboard)
                 {
@@ -4073,7 +4076,7 @@ namespace _8_BIT_Zombie_Sim
         }
         private void drawAmmo(Vector2 pos, int playerNo)
         {
-            if (Stats.weapon[characters[playerNo].equipedWeapon].ammoType == Item.Name.nothing)
+            if (Stats.weapon[characters[playerNo].equipedWeapon].ammoType == Item.Name.none)
             {
                 return;
             }

@@ -105,8 +105,8 @@ namespace _8_BIT_Zombie_Sim
                 {
                     // When no grenade is equipped the comparison is skipped and the stat is drawn
                     // in white. The || short-circuits, so Stats.weapon is not looked up for
-                    // defualtItem.
-                    if (character.equipedGrenade == Item.Name.defualtItem || Stats.weapon[selectedItem].damage == Stats.weapon[character.equipedGrenade].damage) { Sprite.drawText(pos + new Vector2(21, 95), "Dmg " + Stats.weapon[selectedItem].damage.ToString(), 3, Color.White); }
+                    // none.
+                    if (character.equipedGrenade == Item.Name.none || Stats.weapon[selectedItem].damage == Stats.weapon[character.equipedGrenade].damage) { Sprite.drawText(pos + new Vector2(21, 95), "Dmg " + Stats.weapon[selectedItem].damage.ToString(), 3, Color.White); }
                     else if (Stats.weapon[selectedItem].damage > Stats.weapon[character.equipedGrenade].damage) { Sprite.drawText(pos + new Vector2(21, 95), "Dmg " + Stats.weapon[selectedItem].damage.ToString(), 3, better); }
                     else { Sprite.drawText(pos + new Vector2(21, 95), "Dmg " + Stats.weapon[selectedItem].damage.ToString(), 3, worse); }
                     Sprite.drawText(pos + new Vector2(21, 135), Stats.item[selectedItem].description, 3, Color.White, Justification.left, true, 470, false);
@@ -118,7 +118,7 @@ namespace _8_BIT_Zombie_Sim
 
             switch (type)
             {
-                case MenuType.yourInventorry:
+                case MenuType.inventory:
                     {
                         // The inventory view shows the base sell price from Stats, not a
                         // trader-adjusted value.
@@ -319,8 +319,8 @@ namespace _8_BIT_Zombie_Sim
 
             Sprite.drawMsgbox(new Rectangle((int)pos.X, (int)pos.Y, 507, 440)); //Master box
             Sprite.drawText(pos + new Vector2(21, 15), "Wanted", 3, Color.White, Justification.left, true, 470, false); //Name
-            // defualtItem means the trader wants nothing right now.
-            if (wantedItem != Item.Name.defualtItem)
+            // none means the trader wants nothing right now.
+            if (wantedItem != Item.Name.none)
             {
                 // The trader offers 2.5 times the sell price, truncated to an int. A sell price of
                 // 10 gives $25, and 7 gives $17.
@@ -652,7 +652,7 @@ namespace _8_BIT_Zombie_Sim
         /// List without a trader. Rows show base prices from Stats, or total weight in the player's
         /// inventory.
         /// </summary>
-        public static void Drawlist(Vector2 pos, List<Item.Name> itemlist, Character character, PlayerStats playerStats, int itemSelected, bool drawSelector, Dictionary<Item.Name, int> inventory, MenuType type, int playerNo, bool highlightMouseSelection)
+        public static void Drawlist(Vector2 pos, List<Item.Name> itemlist, Character character, PlayerStats playerStats, int itemSelected, bool drawSelector, Dictionary<Item.Name, int> inventory, MenuType type, int playerNo, bool highlightMouseSelection = false)
         {
 
             int selectionColors = -1;
@@ -705,7 +705,7 @@ namespace _8_BIT_Zombie_Sim
                     else
                     {
 
-                        if (type == MenuType.yourInventorry)
+                        if (type == MenuType.inventory)
                         { Sprite.drawText(pos + new Vector2(20, yPos += 36), "Total wg:" + (inventory[itemlist[i]] * Stats.item[itemlist[i]].weight), 2, priceColor); }
                         else
                         { Sprite.drawText(pos + new Vector2(20, yPos += 36), "value:" + Stats.item[itemlist[i]].sellPrice, 2, priceColor); }
@@ -763,7 +763,7 @@ namespace _8_BIT_Zombie_Sim
                     #region selections
                     Sprite.drawText(pos + new Vector2(20, yPos), Stats.item[itemToDraw].cleanName, 3, textTint, Justification.left, true, 470, true);
 
-                    if (type == MenuType.yourInventorry)
+                    if (type == MenuType.inventory)
                     { Sprite.drawText(pos + new Vector2(20, yPos += 36), "Total wg:" + (inventory[itemToDraw] * Stats.item[itemToDraw].weight), 2, priceColor); }
                     else
                     { Sprite.drawText(pos + new Vector2(20, yPos += 36), "value:" + Stats.item[itemToDraw].sellPrice, 2, priceColor); }

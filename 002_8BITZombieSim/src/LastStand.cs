@@ -96,7 +96,7 @@ namespace _8_BIT_Zombie_Sim
 				p2highestCombo = characters[1].combo;
 			}
 
-			if (gameplayState == GamePlayState.gamePlay)
+			if (gameplayState == GamePlayState.normal)
 			{
 				waveTime++;
 				if (timer != 0)
@@ -576,7 +576,7 @@ namespace _8_BIT_Zombie_Sim
 				if (playerStats[0].actionButtonPressed(GameAction.switchScores))
 				{
 					steamType = steamType + 1;
-					if (steamType == SteamType.count)
+					if (steamType == SteamType.size)
 					{
 						steamType = SteamType.top;
 					}

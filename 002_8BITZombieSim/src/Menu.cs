@@ -121,10 +121,10 @@ namespace _8_BIT_Zombie_Sim
                 itemSelected = 0;
                 menuState = MenuState.main;
             }
-            // The upper bound is count - (3 + count % 3). With 10 achievements it is 10 - 4 = 6,
-            // giving pages 0, 3 and 6. With 9 it is 9 - 3 = 6 as well. drawAchievements hides
-            // "next>" at this same bound, so the two expressions must stay identical.
-            itemSelected = (int)MathHelper.Clamp(itemSelected + (playerStats.horizontalMenuControl() * 3), 0, Achievements.noOfAchievements() - (3 + (Achievements.noOfAchievements() % 3)));
+            // The upper bound is the first index of the last page, count - 1 - (count - 1) % 3. With
+            // 10 achievements it is 9, giving pages 0, 3, 6 and 9. With 9 it is 6. drawAchievements
+            // hides "next>" at this same bound, so the two expressions must stay identical.
+            itemSelected = (int)MathHelper.Clamp(itemSelected + (playerStats.horizontalMenuControl() * 3), 0, Achievements.noOfAchievements() - 1 - ((Achievements.noOfAchievements() - 1) % 3));
         }
         void updateControlSelector()
         {
@@ -731,7 +731,7 @@ namespace _8_BIT_Zombie_Sim
             }
             // Must match the clamp bound in updateAchievements, or "next>" would show on the last
             // page or vanish early.
-            if (itemSelected != (Achievements.noOfAchievements() - (3 + (Achievements.noOfAchievements() % 3))))
+            if (itemSelected != (Achievements.noOfAchievements() - 1 - ((Achievements.noOfAchievements() - 1) % 3)))
             {
                 c = Color.White;
                 if (new Rectangle(930, 560, 220, 35).Contains(PlayerStats.mousePos))

@@ -378,7 +378,7 @@ namespace _8_BIT_Zombie_Sim
         /// the cursor with menu input or mouse hover and commits on a new button or key press, or
         /// on a left-click release.
         /// </summary>
-        public void controlsSelected(bool listMouse)
+        public void controlsSelected(bool listMouse = true)
         {
             // pad0 matches no case and keeps xbox.
             ContolType tempType = ContolType.xbox;
@@ -595,7 +595,7 @@ namespace _8_BIT_Zombie_Sim
         /// false, it fires for as long as the input is held. Several bindings per action are
         /// allowed; any one of them fires it.
         /// </summary>
-        public bool actionButtonPressed(GameAction action, bool press)
+        public bool actionButtonPressed(GameAction action, bool press = true)
         {
             switch (padNo)
             {
@@ -2106,6 +2106,10 @@ namespace _8_BIT_Zombie_Sim
         /// Keyboard with the mouse draws a bobbing arrow only while hovering a region bound to the
         /// action. Keyboard without the mouse draws only the first bound key.
         /// </summary>
+        public void drawbutton(GameAction action, Vector2 pos, float scale, Vector2 origin = default(Vector2))
+        {
+            drawbutton(action, pos, scale, origin, Color.White);
+        }
         public void drawbutton(GameAction action, Vector2 pos, float scale, Vector2 origin, Color color)
         {
             switch(padNo)

@@ -391,6 +391,16 @@ namespace _8_BIT_Zombie_Sim
                 Zombies.Add(ZombieType.survivor, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/survivor"));
                 Zombies.Add(ZombieType.venus, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/venus"));
                 Zombies.Add(ZombieType.streetWalker, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/streetWalker"));
+                Zombies.Add(ZombieType.R, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/R"));
+                Zombies.Add(ZombieType.boarder, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/boarder"));
+                Zombies.Add(ZombieType.mama, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/mama"));
+                Zombies.Add(ZombieType.catalyst, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/catalyst"));
+                Zombies.Add(ZombieType.lickerMutant, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/lickerMutant"));
+                Zombies.Add(ZombieType.hound, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/hound"));
+                Zombies.Add(ZombieType.brute, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/brute"));
+                Zombies.Add(ZombieType.cracker, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/cracker"));
+                Zombies.Add(ZombieType.protecterMutant, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/protecterMutant"));
+                Zombies.Add(ZombieType.hunter, Content.Load<Texture2D>("Sprites//InGame//" + lighting + "/hunter"));
 
                 // Each entry from character1 to character10 points to a zombie version of the
                 // matching player character, numbered charzom1 to charzom10.
@@ -1080,7 +1090,7 @@ namespace _8_BIT_Zombie_Sim
         /// marker, is wrapped onto lines 14 * scale apart. Width is measured as Count() * 8 *
         /// scale, the same fixed advance the single-line drawText uses.
         /// </summary>
-        public static void drawText(Vector2 pos, string text, float scale, Color color, Justification justification, bool border, int width,bool cutoff)
+        public static void drawText(Vector2 pos, string text, float scale, Color color, Justification justification, bool border, int width,bool cutoff = false)
         {
             if (cutoff)
             {

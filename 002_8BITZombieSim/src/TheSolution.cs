@@ -79,7 +79,7 @@ namespace _8_BIT_Zombie_Sim {
                 return GamePlayState.orderingSystem2;
             } else if (characters[1].usingInkRibbon || characters[0].usingInkRibbon) {
                 return GamePlayState.saving;
-            } else if (gameplayState == GamePlayState.regular && timerOn) {
+            } else if (gameplayState == GamePlayState.normal && timerOn) {
                 updateTimer();
             }
 

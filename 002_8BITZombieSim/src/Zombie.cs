@@ -293,9 +293,9 @@ namespace _8_BIT_Zombie_Sim
                         Random r = new Random();
                         if (deathFrame == 30)
                         {
-                            // A droptype of none means a money coin worth the rolled amount; any
+                            // A droptype of money means a money coin worth the rolled amount; any
                             // other droptype drops that kind of coin instead.
-                            if (droptype == Coin.coinType.none)
+                            if (droptype == Coin.coinType.money)
                             {
                                 coin = new Coin(pos, money); ;
                             }
@@ -360,7 +360,7 @@ namespace _8_BIT_Zombie_Sim
                         {
 
                             deathAchievement();
-                            if (droptype == Coin.coinType.none)
+                            if (droptype == Coin.coinType.money)
                             {
                                 coin = new Coin(pos, money); ;
                             }

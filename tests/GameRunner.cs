@@ -68,6 +68,8 @@ namespace DeadPixels.Tests
                     // The disposed game's GL context waits to be deleted at the end of the next
                     // game's first frame, after SDL has been shut down and started again: drop it.
                     ((System.Collections.IList)typeof(Microsoft.Xna.Framework.Graphics.GraphicsDevice).GetField("_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+                    // Likewise the disposed game shut OpenAL down but left it marked as started.
+                    typeof(Microsoft.Xna.Framework.Audio.SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
                 }
             });
             thread.Start();
@@ -95,7 +97,7 @@ namespace DeadPixels.Tests
         public void WaitFrames(int n)
         {
             int until = frames + n;
-            WaitFor(() => frames >= until);
+            WaitFor(() => frames >= until || Ended);
         }
 
         public bool Ended { get { return !thread.IsAlive; } }

@@ -191,42 +191,42 @@ namespace _8_BIT_Zombie_Sim
                 } while (!reader.EndOfStream);
                 credits = tempCredits.ToArray();
                 reader = new StreamReader(Content.RootDirectory + "//data//zombies.csv");
-                checkMD5(Content.RootDirectory + "//data//zombies.csv", "1495BD05522973D5699A34337128AAF9");
+                checkMD5(Content.RootDirectory + "//data//zombies.csv", "66B39A7ED72CEA6548C41D8BFA2A1B3C");
                 List<string> monsterstats = new List<string>();
                 do
                 {
                     monsterstats.Add(reader.ReadLine());
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//items.csv");
-                checkMD5(Content.RootDirectory + "//data//items.csv", "2CF69B82372B536560D45FFB11BAF014");
+                checkMD5(Content.RootDirectory + "//data//items.csv", "181AA7225B14B219735F68DD705581E7");
                 List<string> itemstats = new List<string>();
                 do
                 {
                     itemstats.Add(reader.ReadLine());
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//weapons.csv");
-                checkMD5(Content.RootDirectory + "//data//weapons.csv", "00ACE277E5983B047AEDC6EB8B6A928C");
+                checkMD5(Content.RootDirectory + "//data//weapons.csv", "2F8970E962266DB06E3E674738F15644");
                 List<string> weaponstats = new List<string>();
                 do
                 {
                     weaponstats.Add(reader.ReadLine());
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//buildingStats.csv");
-                checkMD5(Content.RootDirectory + "//data//buildingStats.csv", "AF00908CDAA97327F4B65142C63CE2F1");
+                checkMD5(Content.RootDirectory + "//data//buildingStats.csv", "861C3DB433FBE7EEFB466D4AED0C0244");
                 List<string> buildingStats = new List<string>();
                 do
                 {
                     buildingStats.Add(reader.ReadLine());
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//characterStats.csv");
-                checkMD5(Content.RootDirectory + "//data//characterStats.csv", "54E41CA770FAAD8B2DF65A9647316A0C");
+                checkMD5(Content.RootDirectory + "//data//characterStats.csv", "EA623CC18479BCC2946684A5AB8E52F8");
                 List<string> characterstats = new List<string>();
                 do
                 {
                     characterstats.Add(reader.ReadLine());
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//RollTables//mall.rtb");
-                checkMD5(Content.RootDirectory + "//data//RollTables//mall.rtb", "ECFE864BB66DD08041DE798F5C1099C1");
+                checkMD5(Content.RootDirectory + "//data//RollTables//mall.rtb", "9F5DEED189CB0471CDC49526EE8C2FBE");
                 List<int> mallRTB = new List<int>();
                 do
                 {
@@ -235,14 +235,14 @@ namespace _8_BIT_Zombie_Sim
                     mallRTB.Add(Convert.ToInt32(reader.ReadLine()));
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//RollTables//street.rtb");
-                checkMD5(Content.RootDirectory + "//data//RollTables//street.rtb", "544251E4A92EBDB7A50542C6221D2706");
+                checkMD5(Content.RootDirectory + "//data//RollTables//street.rtb", "FD35AAB5F1A5F6E23B58707E09AB907E");
                 List<int> streetRTB = new List<int>();
                 do
                 {
                     streetRTB.Add(Convert.ToInt32(reader.ReadLine()));
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//RollTables//tunnel.rtb");
-                checkMD5(Content.RootDirectory + "//data//RollTables//tunnel.rtb", "C20AD4D76FE97759AA27A0C99BFF6710");
+                checkMD5(Content.RootDirectory + "//data//RollTables//tunnel.rtb", "9C4A291B71F64B05B2F4A5CB71131617");
                 List<int> tunnelRTB = new List<int>();
                 do
                 {
@@ -306,8 +306,14 @@ namespace _8_BIT_Zombie_Sim
             writer = new XmlSerializer(typeof(SaveFile));
             optionsWriter = new XmlSerializer(typeof(Options));
         }
+        /// <summary>
+        /// A data file whose MD5 differs from the shipped one marks the game as modded, which keeps
+        /// achievements and high scores off.
+        /// </summary>
         void checkMD5(string path, string checkSum)
         {
+            if (Convert.ToHexString(System.Security.Cryptography.MD5.HashData(File.ReadAllBytes(path))) != checkSum)
+                Global.mod = true;
         }
         protected override void UnloadContent()
         {

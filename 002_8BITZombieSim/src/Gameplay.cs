@@ -2918,7 +2918,7 @@ namespace _8_BIT_Zombie_Sim
 
 
             }
-            if (messageCount == 8 && playerStats[0].controlName == "Default 360 Pad")
+            if (messageCount == 8 && playerStats[0].controlName == "360 Pad")
             {
                 Sprite.batch.Draw(Sprite.tutSplat, new Rectangle((int)offset.X, (int)offset.Y + 150 + tutorialJump, 1280, 720), null, Achievements.tutColor, 0, new Vector2(), SpriteEffects.FlipHorizontally, 1);
                 Sprite.batch.Draw(Sprite.tutSplat, new Rectangle((int)offset.X, (int)offset.Y + 100 + tutorialJump, 1280, 720), null, Achievements.tutColor, 0, new Vector2(), SpriteEffects.FlipHorizontally, 1);

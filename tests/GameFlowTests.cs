@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+using _8_BIT_Zombie_Sim;
+using Launcher = Dead_Pixels_Launcher;
+
+namespace DeadPixels.Tests
+{
+    /// <summary>
+    /// The game as the README starts it: after the launcher's first start, with sound, keys typed
+    /// into the real input layer.
+    /// </summary>
+    public class GameFlowTests
+    {
+        static GameRunner StartGame()
+        {
+            string home = GameRunner.NewHome();
+            using (new GameRunner(() => new Launcher.Game1(), home)) { }
+            // Each game loads its own textures; the previous test's belong to a disposed device.
+            Sprite.loaded = false;
+            return new GameRunner(() => new Game1(new string[0]), home);
+        }
+
+        static PlayerStats Player(GameRunner run)
+        {
+            return (PlayerStats)typeof(Game1).GetField("playerStats", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(run.game);
+        }
+
+        static void ToTheMenu(GameRunner run)
+        {
+            run.WaitFor(() => Player(run).gameState == GameState.splash2, 60);
+            run.Press(Keys.Space);
+            Assert.Equal(GameState.titleScreen, Player(run).gameState);
+            run.Press(Keys.Enter);
+        }
+
+        [Fact]
+        public void TheSplashScreensEndOnTheTitleScreen()
+        {
+            using (GameRunner run = StartGame())
+            {
+                var seen = new List<GameState>();
+                run.WaitFor(() =>
+                {
+                    GameState now = Player(run).gameState;
+                    if (!seen.Contains(now)) seen.Add(now);
+                    return now == GameState.titleScreen;
+                }, 90);
+                Assert.Equal(GameState.splash, seen[0]);
+                Assert.Contains(GameState.splash2, seen);
+                Assert.Null(Sprite.error);
+            }
+        }
+
+        [Fact]
+        public void AKeyOnTheTitleScreenClaimsTheKeyboardWithTheLaunchersLayout()
+        {
+            using (GameRunner run = StartGame())
+            {
+                ToTheMenu(run);
+                PlayerStats player = Player(run);
+                Assert.Equal(GameState.menu, player.gameState);
+                Assert.Equal(PlayerStats.playerPads.keyboard, player.padNo);
+                Assert.True(player.controlSelected);
+                Assert.Equal("Keyboard and Mouse", player.controlName);
+            }
+        }
+
+        [Fact]
+        public void ExitAndYesEndTheGame()
+        {
+            using (GameRunner run = StartGame())
+            {
+                ToTheMenu(run);
+                run.Press(Keys.Down, 7);
+                run.Press(Keys.Enter, Keys.Enter);
+                run.WaitFor(() => run.Ended);
+                Assert.True(File.Exists(GameRunner.SavedFile(run.home, "stats.xml")));
+                Assert.True(File.Exists(GameRunner.SavedFile(run.home, "achievements.xml")));
+            }
+        }
+    }
+}

@@ -20,6 +20,7 @@ namespace DeadPixels.Tests
             using (new GameRunner(() => new Launcher.Game1(), home)) { }
             // Each game loads its own textures; the previous test's belong to a disposed device.
             Sprite.loaded = false;
+            Global.mod = false;
             return new GameRunner(() => new Game1(new string[0]), home);
         }
 
@@ -51,6 +52,8 @@ namespace DeadPixels.Tests
                 Assert.Equal(GameState.splash, seen[0]);
                 Assert.Contains(GameState.splash2, seen);
                 Assert.Null(Sprite.error);
+                // The shipped data files match the sums Game1 checks them against.
+                Assert.False(Global.mod);
             }
         }
 

@@ -70,6 +70,7 @@ namespace DeadPixels.Tests
                     ((System.Collections.IList)typeof(Microsoft.Xna.Framework.Graphics.GraphicsDevice).GetField("_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
                     // Likewise the disposed game shut OpenAL down but left it marked as started.
                     typeof(Microsoft.Xna.Framework.Audio.SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                    typeof(_8_BIT_Zombie_Sim.Sound).GetField("loaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
                 }
             });
             thread.Start();
@@ -123,11 +124,22 @@ namespace DeadPixels.Tests
         {
             foreach (Keys key in keys)
             {
+                // Waits for the game to take each event in, since several updates may pass
+                // between two reads of SDL's queue.
                 KeyEvent(key, true);
+                WaitFor(() => KeyIs(key, true) || Ended);
                 WaitFrames(3);
                 KeyEvent(key, false);
+                WaitFor(() => KeyIs(key, false) || Ended);
                 WaitFrames(3);
             }
+        }
+
+        /// <summary>MonoGame's key list belongs to the game's thread; a read that meets a change is retried.</summary>
+        static bool KeyIs(Keys key, bool down)
+        {
+            try { return Keyboard.GetState().IsKeyDown(key) == down; }
+            catch (InvalidOperationException) { return false; }
         }
 
         public void Press(Keys key, int times)

@@ -222,15 +222,15 @@ namespace _8_BIT_Zombie_Sim
         }
         private void twitter()
         {
-            Process.Start("http://twitter.com/example_studio");
+            Process.Start(new ProcessStartInfo("http://twitter.com/example_studio") { UseShellExecute = true });
         }
         private void facebook()
         {
-            Process.Start("http://www.facebook.com/ExampleGamePage");
+            Process.Start(new ProcessStartInfo("http://www.facebook.com/ExampleGamePage") { UseShellExecute = true });
         }
         private void website()
         {
-            Process.Start("http://studio.example");
+            Process.Start(new ProcessStartInfo("http://studio.example") { UseShellExecute = true });
         }
         /// <summary>
         /// Difficulty choices 0 to 3 start the intro cutscene with that difficulty, and 4 goes

@@ -28,10 +28,10 @@ namespace Dead_Pixels_Launcher
         Texture2D sheetTexture;
         Spritesheet sheet;
 
-        public Config config;
+        Config config;
         List<Point> resolutions;
-        public int layout;
-        public int row;
+        int layout;
+        int row;
         ContolType newType = ContolType.keyboard;
         /// <summary>
         /// The action waiting for the next input of the chosen layout's kind, or null.
@@ -112,7 +112,7 @@ namespace Dead_Pixels_Launcher
         /// <summary>
         /// Writes config.xml and every layout, each to its own file in the controls folder.
         /// </summary>
-        public void save()
+        void save()
         {
             Directory.CreateDirectory(savePath + "controls\\");
             using (StreamWriter wr = new StreamWriter(savePath + "config.xml", false, System.Text.Encoding.UTF8))
@@ -138,18 +138,18 @@ namespace Dead_Pixels_Launcher
         /// <summary>
         /// Adds a layout and makes it the chosen one.
         /// </summary>
-        public void addLayout(ControlConfig control)
+        void addLayout(ControlConfig control)
         {
             config.controls.Add(control);
             layout = config.controls.Count - 1;
         }
 
-        public void bind(GameAction action, Keys key) { chosen.keyActions.Add(new KeyAction(action, key)); }
-        public void bind(GameAction action, MouseButtons button) { chosen.mouseActions.Add(new MouseAction(action, button)); }
-        public void bind(GameAction action, Buttons button) { chosen.buttonActions.Add(new ButtonAction(action, button)); }
-        public void bind(GameAction action, int button) { chosen.extendedButtonActions.Add(new ExtendedButtonAction(action, button)); }
+        void bind(GameAction action, Keys key) { chosen.keyActions.Add(new KeyAction(action, key)); }
+        void bind(GameAction action, MouseButtons button) { chosen.mouseActions.Add(new MouseAction(action, button)); }
+        void bind(GameAction action, Buttons button) { chosen.buttonActions.Add(new ButtonAction(action, button)); }
+        void bind(GameAction action, int button) { chosen.extendedButtonActions.Add(new ExtendedButtonAction(action, button)); }
 
-        public void clear(GameAction action)
+        void clear(GameAction action)
         {
             if (chosen.keyActions != null) chosen.keyActions.RemoveAll(a => a.actions == action);
             if (chosen.mouseActions != null) chosen.mouseActions.RemoveAll(a => a.actions == action);

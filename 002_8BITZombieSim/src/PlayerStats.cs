@@ -2102,14 +2102,18 @@ namespace _8_BIT_Zombie_Sim
         }
 
         /// <summary>
-        /// Draws the prompt for an action. Pads draw every bound button at the same position.
-        /// Keyboard with the mouse draws a bobbing arrow only while hovering a region bound to the
-        /// action. Keyboard without the mouse draws only the first bound key.
+        /// An enabled prompt, drawn untinted.
         /// </summary>
         public void drawbutton(GameAction action, Vector2 pos, float scale, Vector2 origin = default(Vector2))
         {
             drawbutton(action, pos, scale, origin, Color.White);
         }
+
+        /// <summary>
+        /// Draws the prompt for an action. Pads draw every bound button at the same position.
+        /// Keyboard with the mouse draws a bobbing arrow only while hovering a region bound to the
+        /// action. Keyboard without the mouse draws only the first bound key.
+        /// </summary>
         public void drawbutton(GameAction action, Vector2 pos, float scale, Vector2 origin, Color color)
         {
             switch(padNo)

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 using _8_BIT_Zombie_Sim;
@@ -98,30 +100,42 @@ namespace DeadPixels.Tests
         {
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
             GameData.Load();
+            Option.soundEffects = true;
             Sound.load();
-            Sound.startFeatureMusic();
-            Sound.startMenuMusic();
+            // The engine holds every cue that has started and not yet been stopped or updated away.
+            var engine = (AudioEngine)typeof(Sound).GetField("audioEngine", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var active = (List<Cue>)typeof(AudioEngine).GetField("ActiveCues", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(engine);
+            var played = new HashSet<string>();
+            Action<Action> play = call =>
+            {
+                call();
+                played.UnionWith(active.Select(c => c.Name));
+            };
+
+            play(Sound.startFeatureMusic);
+            play(Sound.startMenuMusic);
             for (int mode = 0; mode < 3; mode++)
             {
-                Sound.startIntroMusic(mode);
-                Sound.startMusic(mode);
+                play(() => Sound.startIntroMusic(mode));
+                play(() => Sound.startMusic(mode));
             }
-            Sound.switchMusic(true, true);
-            Sound.startIntermission();
-            Sound.startdeath();
-            Sound.alarm(true);
-            Sound.SolutionUpdate(true, true);
-            Sound.startRain(true);
-            Sound.startRain(false);
-            foreach (string cue in new[] { "PowerUp", "ambush", "bite", "blip", "cash", "cock", "coin", "crack", "discard", "doorslam", "empty",
+            play(() => Sound.switchMusic(true, true));
+            play(Sound.startIntermission);
+            play(Sound.startdeath);
+            play(() => Sound.alarm(true));
+            play(() => Sound.SolutionUpdate(true, true));
+            play(() => Sound.startRain(true));
+            play(() => Sound.startRain(false));
+            var named = new List<string> { "PowerUp", "ambush", "bite", "blip", "cash", "cock", "coin", "crack", "discard", "doorslam", "empty",
                 "endStarter", "equip", "film", "firework", "growl", "heal", "luck", "motor", "move", "radio", "rats", "rooster", "scratch", "select",
-                "selectX", "shatter", "shot", "solRadio", "spit", "spray", "starter", "typeWriter", "undeath", "whine", "zap" })
-                Sound.playSound(cue);
-            foreach (Stats.WeaponStats weapon in Stats.weapon.Values)
-            {
-                Sound.playSound(weapon.Sound);
-                Sound.playSound(weapon.reloadSound);
-            }
+                "selectX", "shatter", "shot", "solRadio", "spit", "spray", "starter", "typeWriter", "undeath", "whine", "zap" };
+            named.AddRange(Stats.weapon.Values.SelectMany(w => new[] { w.Sound, w.reloadSound }).Where(n => n != "n/a"));
+            foreach (string cue in named)
+                play(() => Sound.playSound(cue));
+
+            named.AddRange(new[] { "feature", "MenuMusic", "StalkingTheDead", "intro", "Sonata", "ordering", "lastmall", "Music", "zombie loop",
+                "dying", "refresh", "die", "alarm", "triggerAlarm", "rainOutside", "rainIndoors" });
+            Assert.Empty(named.Except(played));
             Sound.update(true);
             Sound.stopMusic();
         }

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using _8_BIT_Zombie_Sim;
@@ -14,10 +16,11 @@ namespace DeadPixels.Tests
     /// </summary>
     public class GameFlowTests
     {
-        static GameRunner StartGame()
+        static GameRunner StartGame(Action<string> prepare = null)
         {
             string home = GameRunner.NewHome();
             using (new GameRunner(() => new Launcher.Game1(), home)) { }
+            if (prepare != null) prepare(home);
             // Each game loads its own textures; the previous test's belong to a disposed device.
             Sprite.loaded = false;
             Global.mod = false;
@@ -71,17 +74,38 @@ namespace DeadPixels.Tests
             }
         }
 
-        [Fact]
-        public void ExitAndYesEndTheGame()
+        static void Write<T>(string home, string name, T value)
         {
-            using (GameRunner run = StartGame())
+            using (var w = new StreamWriter(GameRunner.SavedFile(home, name)))
+                new XmlSerializer(typeof(T)).Serialize(w, value);
+        }
+
+        static T Read<T>(string home, string name)
+        {
+            using (var r = new StreamReader(GameRunner.SavedFile(home, name)))
+                return (T)new XmlSerializer(typeof(T)).Deserialize(r);
+        }
+
+        [Fact]
+        public void ExitAndYesWriteTheCountersAndEndTheGame()
+        {
+            using (GameRunner run = StartGame(home =>
+            {
+                var stats = new SerializableDictionary<string, int>();
+                stats["MeleeKills"] = 7;
+                Write(home, "stats.xml", stats);
+                Write(home, "achievements.xml", new List<string> { "Skill1" });
+            }))
             {
                 ToTheMenu(run);
+                // Loaded at the start; from here only Exit writes them.
+                File.Delete(GameRunner.SavedFile(run.home, "stats.xml"));
+                File.Delete(GameRunner.SavedFile(run.home, "achievements.xml"));
                 run.Press(Keys.Down, 7);
                 run.Press(Keys.Enter, Keys.Enter);
                 run.WaitFor(() => run.Ended);
-                Assert.True(File.Exists(GameRunner.SavedFile(run.home, "stats.xml")));
-                Assert.True(File.Exists(GameRunner.SavedFile(run.home, "achievements.xml")));
+                Assert.Equal(7, Read<SerializableDictionary<string, int>>(run.home, "stats.xml")["MeleeKills"]);
+                Assert.Contains("Skill1", Read<List<string>>(run.home, "achievements.xml"));
             }
         }
     }

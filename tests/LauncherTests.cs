@@ -33,7 +33,18 @@ namespace DeadPixels.Tests
             {
                 Game.Config config = ReadConfig(run.home);
                 Assert.True(config.width > 0 && config.height > 0);
-                Assert.Equal(new[] { "360 Pad", "Keyboard and Mouse", "Logitech Pad", "PS3 Pad", "PSX Pad" }, ReadLayouts(run.home).Select(l => l.name).OrderBy(n => n));
+                Assert.True(config.fullScreen && config.lighting && config.smoothScaling);
+                Assert.Empty(config.controls);
+
+                var layouts = ReadLayouts(run.home).ToDictionary(l => l.name);
+                Assert.Equal(new[] { "360 Pad", "Keyboard and Mouse", "Logitech Pad", "PS3 Pad", "PSX Pad" }, layouts.Keys.OrderBy(n => n));
+                var builtIn = new Launcher.Config(1, 1).controls.ToDictionary(l => l.name);
+                Assert.Equal(Game.ContolType.xbox, layouts["360 Pad"].controlType);
+                Assert.Equal(builtIn["360 Pad"].buttonActions.Count, layouts["360 Pad"].buttonActions.Count);
+                Assert.Equal(Game.ContolType.keyboard, layouts["Keyboard and Mouse"].controlType);
+                Assert.Contains(layouts["Keyboard and Mouse"].keyActions, k => k.key == Keys.Enter && k.actions == Game.GameAction.accept);
+                Assert.Contains(layouts["Keyboard and Mouse"].mouseActions, m => m.MouseButton == Game.MouseButtons.leftClick && m.actions == Game.GameAction.shoot);
+                Assert.All(new[] { "PSX Pad", "PS3 Pad", "Logitech Pad" }, n => Assert.Equal(builtIn[n].extendedButtonActions.Count, layouts[n].extendedButtonActions.Count));
             }
         }
 

@@ -19,6 +19,7 @@ namespace DeadPixels.Tests
             PlayerStats player = GameData.KeyboardPlayer(GameData.Layout("Keyboard and Mouse"));
             Assert.Equal("Keyboard and Mouse", player.controlName);
 
+            GameData.Frame();
             GameData.Frame(Keys.Enter);
             Assert.True(player.actionButtonPressed(GameAction.accept));
             GameData.Frame(Keys.Enter);

@@ -63,7 +63,7 @@ namespace DeadPixels.Tests
             Statistics.incrementStat("MeleeKills");
             Assert.Null(Statistics.statistics);
 
-            Statistics.loadStatistics(null);
+            Statistics.loadStatistics(new SerializableDictionary<string, int>());
             Statistics.incrementStat("MeleeKills");
             Statistics.incrementStat("MeleeKills");
             Statistics.incrementStatWithValue("CashSpent", 250);

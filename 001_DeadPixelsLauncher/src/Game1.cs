@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -20,7 +19,13 @@ namespace Dead_Pixels_Launcher
         /// <summary>
         /// Built exactly as the game builds it (Game1.loadConfig), so the two programs meet.
         /// </summary>
-        static string savePath { get { return Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\SavedGames\\Dead Pixels\\Dead Pixels\\AllPlayers\\"; } }
+        static string savePath
+        {
+            get
+            {
+                return Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\SavedGames\\Dead Pixels\\Dead Pixels\\AllPlayers\\";
+            }
+        }
         const string gameName = "8BITZombieSim";
 
         GraphicsDeviceManager graphics;
@@ -47,7 +52,7 @@ namespace Dead_Pixels_Launcher
         /// The rows of the left column. Rows from settingRows.Length on are the layout's actions.
         /// </summary>
         static readonly string[] settingRows = { "Resolution", "Full screen", "Lighting", "Smooth scaling", "Sound", "Layout", "Copy 360 Pad", "Copy Keyboard and Mouse", "New layout", "Mouse", "Save", "Play", "Exit" };
-        static readonly GameAction[] actions = Enum.GetValues(typeof(GameAction)).Cast<GameAction>().Where(a => a != GameAction.none).ToArray();
+        static readonly GameAction[] actions = boundActions();
         static readonly Dictionary<Microsoft.Xna.Framework.Input.Buttons, Buttons> padButtons = new Dictionary<Microsoft.Xna.Framework.Input.Buttons, Buttons>
         {
             { Microsoft.Xna.Framework.Input.Buttons.A, Buttons.A }, { Microsoft.Xna.Framework.Input.Buttons.B, Buttons.B },
@@ -60,6 +65,22 @@ namespace Dead_Pixels_Launcher
             { Microsoft.Xna.Framework.Input.Buttons.LeftStick, Buttons.LeftClick }, { Microsoft.Xna.Framework.Input.Buttons.RightStick, Buttons.RightClick }
         };
 
+        /// <summary>
+        /// Every action but none, in the enum's order.
+        /// </summary>
+        static GameAction[] boundActions()
+        {
+            List<GameAction> list = new List<GameAction>();
+            foreach (GameAction action in Enum.GetValues(typeof(GameAction)))
+            {
+                if (action != GameAction.none)
+                {
+                    list.Add(action);
+                }
+            }
+            return list.ToArray();
+        }
+
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
@@ -69,12 +90,25 @@ namespace Dead_Pixels_Launcher
             IsMouseVisible = true;
         }
 
-        ControlConfig chosen { get { return config.controls[layout]; } }
+        ControlConfig chosen
+        {
+            get
+            {
+                return config.controls[layout];
+            }
+        }
 
         protected override void Initialize()
         {
             DisplayMode current = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode;
-            resolutions = GraphicsAdapter.DefaultAdapter.SupportedDisplayModes.Select(m => new Point(m.Width, m.Height)).Distinct().ToList();
+            resolutions = new List<Point>();
+            foreach (DisplayMode mode in GraphicsAdapter.DefaultAdapter.SupportedDisplayModes)
+            {
+                if (!resolutions.Contains(new Point(mode.Width, mode.Height)))
+                {
+                    resolutions.Add(new Point(mode.Width, mode.Height));
+                }
+            }
             if (!File.Exists(savePath + "config.xml"))
             {
                 // First start: the detected resolution and the five built-in layouts.
@@ -85,18 +119,24 @@ namespace Dead_Pixels_Launcher
             else
             {
                 using (StreamReader wr = new StreamReader(savePath + "config.xml"))
+                {
                     config = new XmlSerializer(typeof(Config)).Deserialize(wr) as Config;
+                }
                 XmlSerializer layoutReader = new XmlSerializer(typeof(ControlConfig));
                 foreach (string file in Directory.GetFiles(savePath + "controls\\"))
+                {
                     using (StreamReader wr = new StreamReader(file))
                     {
                         ControlConfig control = layoutReader.Deserialize(wr) as ControlConfig;
                         control.filename = Path.GetFileName(file);
                         config.controls.Add(control);
                     }
+                }
             }
             if (!resolutions.Contains(new Point(config.width, config.height)))
+            {
                 resolutions.Add(new Point(config.width, config.height));
+            }
             base.Initialize();
         }
 
@@ -116,23 +156,43 @@ namespace Dead_Pixels_Launcher
         {
             Directory.CreateDirectory(savePath + "controls\\");
             using (StreamWriter wr = new StreamWriter(savePath + "config.xml", false, System.Text.Encoding.UTF8))
+            {
                 new XmlSerializer(typeof(Config)).Serialize(wr, config);
+            }
             XmlSerializer layoutWriter = new XmlSerializer(typeof(ControlConfig));
             foreach (ControlConfig control in config.controls)
             {
                 if (control.filename == "")
+                {
                     control.filename = uniqueFilename(control.name);
+                }
                 using (StreamWriter wr = new StreamWriter(Path.Combine(savePath + "controls\\", control.filename), false, System.Text.Encoding.UTF8))
+                {
                     layoutWriter.Serialize(wr, control);
+                }
             }
         }
 
         string uniqueFilename(string name)
         {
             string filename = name + ".xml";
-            for (int n = 2; config.controls.Exists(c => c.filename == filename); n++)
+            for (int n = 2; filenameTaken(filename); n++)
+            {
                 filename = name + " " + n + ".xml";
+            }
             return filename;
+        }
+
+        bool filenameTaken(string filename)
+        {
+            foreach (ControlConfig control in config.controls)
+            {
+                if (control.filename == filename)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
@@ -144,17 +204,68 @@ namespace Dead_Pixels_Launcher
             layout = config.controls.Count - 1;
         }
 
-        void bind(GameAction action, Keys key) { chosen.keyActions.Add(new KeyAction(action, key)); }
-        void bind(GameAction action, MouseButtons button) { chosen.mouseActions.Add(new MouseAction(action, button)); }
-        void bind(GameAction action, Buttons button) { chosen.buttonActions.Add(new ButtonAction(action, button)); }
-        void bind(GameAction action, int button) { chosen.extendedButtonActions.Add(new ExtendedButtonAction(action, button)); }
+        void bind(GameAction action, Keys key)
+        {
+            chosen.keyActions.Add(new KeyAction(action, key));
+        }
+
+        void bind(GameAction action, MouseButtons button)
+        {
+            chosen.mouseActions.Add(new MouseAction(action, button));
+        }
+
+        void bind(GameAction action, Buttons button)
+        {
+            chosen.buttonActions.Add(new ButtonAction(action, button));
+        }
+
+        void bind(GameAction action, int button)
+        {
+            chosen.extendedButtonActions.Add(new ExtendedButtonAction(action, button));
+        }
 
         void clear(GameAction action)
         {
-            if (chosen.keyActions != null) chosen.keyActions.RemoveAll(a => a.actions == action);
-            if (chosen.mouseActions != null) chosen.mouseActions.RemoveAll(a => a.actions == action);
-            if (chosen.buttonActions != null) chosen.buttonActions.RemoveAll(a => a.actions == action);
-            if (chosen.extendedButtonActions != null) chosen.extendedButtonActions.RemoveAll(a => a.actions == action);
+            if (chosen.keyActions != null)
+            {
+                for (int i = chosen.keyActions.Count - 1; i >= 0; i--)
+                {
+                    if (chosen.keyActions[i].actions == action)
+                    {
+                        chosen.keyActions.RemoveAt(i);
+                    }
+                }
+            }
+            if (chosen.mouseActions != null)
+            {
+                for (int i = chosen.mouseActions.Count - 1; i >= 0; i--)
+                {
+                    if (chosen.mouseActions[i].actions == action)
+                    {
+                        chosen.mouseActions.RemoveAt(i);
+                    }
+                }
+            }
+            if (chosen.buttonActions != null)
+            {
+                for (int i = chosen.buttonActions.Count - 1; i >= 0; i--)
+                {
+                    if (chosen.buttonActions[i].actions == action)
+                    {
+                        chosen.buttonActions.RemoveAt(i);
+                    }
+                }
+            }
+            if (chosen.extendedButtonActions != null)
+            {
+                for (int i = chosen.extendedButtonActions.Count - 1; i >= 0; i--)
+                {
+                    if (chosen.extendedButtonActions[i].actions == action)
+                    {
+                        chosen.extendedButtonActions.RemoveAt(i);
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -163,7 +274,11 @@ namespace Dead_Pixels_Launcher
         void play()
         {
             save();
-            string game = Path.Combine(AppContext.BaseDirectory, gameName + (OperatingSystem.IsWindows() ? ".exe" : ""));
+            string game = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, gameName);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                game += ".exe";
+            }
             Process.Start(new ProcessStartInfo(game, config.noSound ? "noSound" : "") { WorkingDirectory = Environment.CurrentDirectory });
             Exit();
         }
@@ -173,39 +288,66 @@ namespace Dead_Pixels_Launcher
             KeyboardState keys = Keyboard.GetState();
             MouseState mouse = Mouse.GetState();
             if (capturing != null)
+            {
                 capture(keys, mouse);
+            }
             else if (IsActive)
+            {
                 navigate(keys, mouse);
+            }
             previousKeys = keys;
             previousMouse = mouse;
             for (int i = 0; i < 4; i++)
+            {
                 previousPads[i] = GamePad.GetState(i);
+            }
             for (int i = 0; i <= Joystick.LastConnectedIndex; i++)
+            {
                 previousSticks[i] = Joystick.GetState(i);
+            }
             base.Update(gameTime);
         }
 
-        bool pressed(KeyboardState keys, Keys key) { return keys.IsKeyDown(key) && previousKeys.IsKeyUp(key); }
+        bool pressed(KeyboardState keys, Keys key)
+        {
+            return keys.IsKeyDown(key) && previousKeys.IsKeyUp(key);
+        }
 
         void navigate(KeyboardState keys, MouseState mouse)
         {
             int rows = settingRows.Length + actions.Length;
-            if (pressed(keys, Keys.Down)) row = (row + 1) % rows;
-            if (pressed(keys, Keys.Up)) row = (row + rows - 1) % rows;
+            if (pressed(keys, Keys.Down))
+            {
+                row = (row + 1) % rows;
+            }
+            if (pressed(keys, Keys.Up))
+            {
+                row = (row + rows - 1) % rows;
+            }
             for (int i = 0; i < rows; i++)
+            {
                 if (rowRectangle(i).Contains(mouse.X, mouse.Y) && (mouse.X != previousMouse.X || mouse.Y != previousMouse.Y))
+                {
                     row = i;
+                }
+            }
             bool click = mouse.LeftButton == ButtonState.Pressed && previousMouse.LeftButton == ButtonState.Released && rowRectangle(row).Contains(mouse.X, mouse.Y);
-            int step = pressed(keys, Keys.Right) ? 1 : pressed(keys, Keys.Left) ? -1 : 0;
             if (pressed(keys, Keys.Enter) || pressed(keys, Keys.Space) || click)
             {
                 activate();
-                step = 0;
             }
-            if (step != 0)
-                change(step);
+            else if (pressed(keys, Keys.Right))
+            {
+                change(1);
+            }
+            else if (pressed(keys, Keys.Left))
+            {
+                change(-1);
+            }
             if (row >= settingRows.Length && (pressed(keys, Keys.Delete) || pressed(keys, Keys.Back)))
+            {
                 clear(actions[row - settingRows.Length]);
+            }
             Window.Title = "Dead Pixels Launcher - " + rowText(row);
         }
 
@@ -229,7 +371,9 @@ namespace Dead_Pixels_Launcher
                     break;
                 default:
                     if (row < 5 || row == 9)
+                    {
                         activate();
+                    }
                     break;
             }
         }
@@ -238,23 +382,51 @@ namespace Dead_Pixels_Launcher
         {
             switch (row)
             {
-                case 0: change(1); break;
-                case 1: config.fullScreen = !config.fullScreen; break;
-                case 2: config.lighting = !config.lighting; break;
-                case 3: config.smoothScaling = !config.smoothScaling; break;
-                case 4: config.noSound = !config.noSound; break;
-                case 5: change(1); break;
-                case 6: addLayout(new ControlConfig("Copy of 360 Pad")); break;
-                case 7: addLayout(new ControlConfig("Copy of Keyboard and Mouse")); break;
-                case 8: addLayout(new ControlConfig("Custom " + newType, newType)); break;
+                case 0:
+                    change(1);
+                    break;
+                case 1:
+                    config.fullScreen = !config.fullScreen;
+                    break;
+                case 2:
+                    config.lighting = !config.lighting;
+                    break;
+                case 3:
+                    config.smoothScaling = !config.smoothScaling;
+                    break;
+                case 4:
+                    config.noSound = !config.noSound;
+                    break;
+                case 5:
+                    change(1);
+                    break;
+                case 6:
+                    addLayout(new ControlConfig("Copy of 360 Pad"));
+                    break;
+                case 7:
+                    addLayout(new ControlConfig("Copy of Keyboard and Mouse"));
+                    break;
+                case 8:
+                    addLayout(new ControlConfig("Custom " + newType, newType));
+                    break;
                 case 9:
                     if (chosen.controlType == ContolType.keyboard)
+                    {
                         chosen.mouseDisabled = !chosen.mouseDisabled;
+                    }
                     break;
-                case 10: save(); break;
-                case 11: play(); break;
-                case 12: Exit(); break;
-                default: capturing = actions[row - settingRows.Length]; break;
+                case 10:
+                    save();
+                    break;
+                case 11:
+                    play();
+                    break;
+                case 12:
+                    Exit();
+                    break;
+                default:
+                    capturing = actions[row - settingRows.Length];
+                    break;
             }
         }
 
@@ -269,20 +441,43 @@ namespace Dead_Pixels_Launcher
             {
                 case ContolType.keyboard:
                     foreach (Keys key in keys.GetPressedKeys())
+                    {
                         if (previousKeys.IsKeyUp(key))
                         {
                             bind(action, key);
                             capturing = null;
                             return;
                         }
+                    }
                     MouseButtons? button = null;
-                    if (mouse.LeftButton == ButtonState.Pressed && previousMouse.LeftButton == ButtonState.Released) button = MouseButtons.leftClick;
-                    else if (mouse.RightButton == ButtonState.Pressed && previousMouse.RightButton == ButtonState.Released) button = MouseButtons.rightClick;
-                    else if (mouse.MiddleButton == ButtonState.Pressed && previousMouse.MiddleButton == ButtonState.Released) button = MouseButtons.middleMouse;
-                    else if (mouse.XButton1 == ButtonState.Pressed && previousMouse.XButton1 == ButtonState.Released) button = MouseButtons.button1;
-                    else if (mouse.XButton2 == ButtonState.Pressed && previousMouse.XButton2 == ButtonState.Released) button = MouseButtons.button2;
-                    else if (mouse.ScrollWheelValue > previousMouse.ScrollWheelValue) button = MouseButtons.scrollUp;
-                    else if (mouse.ScrollWheelValue < previousMouse.ScrollWheelValue) button = MouseButtons.scrollDown;
+                    if (mouse.LeftButton == ButtonState.Pressed && previousMouse.LeftButton == ButtonState.Released)
+                    {
+                        button = MouseButtons.leftClick;
+                    }
+                    else if (mouse.RightButton == ButtonState.Pressed && previousMouse.RightButton == ButtonState.Released)
+                    {
+                        button = MouseButtons.rightClick;
+                    }
+                    else if (mouse.MiddleButton == ButtonState.Pressed && previousMouse.MiddleButton == ButtonState.Released)
+                    {
+                        button = MouseButtons.middleMouse;
+                    }
+                    else if (mouse.XButton1 == ButtonState.Pressed && previousMouse.XButton1 == ButtonState.Released)
+                    {
+                        button = MouseButtons.button1;
+                    }
+                    else if (mouse.XButton2 == ButtonState.Pressed && previousMouse.XButton2 == ButtonState.Released)
+                    {
+                        button = MouseButtons.button2;
+                    }
+                    else if (mouse.ScrollWheelValue > previousMouse.ScrollWheelValue)
+                    {
+                        button = MouseButtons.scrollUp;
+                    }
+                    else if (mouse.ScrollWheelValue < previousMouse.ScrollWheelValue)
+                    {
+                        button = MouseButtons.scrollDown;
+                    }
                     if (button != null)
                     {
                         bind(action, button.Value);
@@ -294,12 +489,14 @@ namespace Dead_Pixels_Launcher
                     {
                         GamePadState pad = GamePad.GetState(i);
                         foreach (KeyValuePair<Microsoft.Xna.Framework.Input.Buttons, Buttons> b in padButtons)
+                        {
                             if (pad.IsButtonDown(b.Key) && previousPads[i].IsButtonUp(b.Key))
                             {
                                 bind(action, b.Value);
                                 capturing = null;
                                 return;
                             }
+                        }
                     }
                     break;
                 case ContolType.thirdParty:
@@ -309,18 +506,40 @@ namespace Dead_Pixels_Launcher
                         JoystickState previous;
                         previousSticks.TryGetValue(i, out previous);
                         for (int b = 0; b < stick.Buttons.Length; b++)
+                        {
                             if (stick.Buttons[b] == ButtonState.Pressed && (previous.Buttons == null || b >= previous.Buttons.Length || previous.Buttons[b] == ButtonState.Released))
                             {
                                 bind(action, b);
                                 capturing = null;
                                 return;
                             }
+                        }
                         // The d-pad is -1 up, -2 right, -3 down and -4 left, as the game reads it.
                         if (stick.Hats.Length > 0)
                         {
                             JoystickHat hat = stick.Hats[0];
-                            JoystickHat before = previous.Hats != null && previous.Hats.Length > 0 ? previous.Hats[0] : default(JoystickHat);
-                            int dpad = hat.Up == ButtonState.Pressed && before.Up != ButtonState.Pressed ? -1 : hat.Right == ButtonState.Pressed && before.Right != ButtonState.Pressed ? -2 : hat.Down == ButtonState.Pressed && before.Down != ButtonState.Pressed ? -3 : hat.Left == ButtonState.Pressed && before.Left != ButtonState.Pressed ? -4 : 0;
+                            JoystickHat before = default(JoystickHat);
+                            if (previous.Hats != null && previous.Hats.Length > 0)
+                            {
+                                before = previous.Hats[0];
+                            }
+                            int dpad = 0;
+                            if (hat.Up == ButtonState.Pressed && before.Up != ButtonState.Pressed)
+                            {
+                                dpad = -1;
+                            }
+                            else if (hat.Right == ButtonState.Pressed && before.Right != ButtonState.Pressed)
+                            {
+                                dpad = -2;
+                            }
+                            else if (hat.Down == ButtonState.Pressed && before.Down != ButtonState.Pressed)
+                            {
+                                dpad = -3;
+                            }
+                            else if (hat.Left == ButtonState.Pressed && before.Left != ButtonState.Pressed)
+                            {
+                                dpad = -4;
+                            }
                             if (dpad != 0)
                             {
                                 bind(action, dpad);
@@ -332,10 +551,19 @@ namespace Dead_Pixels_Launcher
                     break;
             }
             if (pressed(keys, Keys.Escape))
+            {
                 capturing = null;
+            }
         }
 
-        string onOff(bool on) { return on ? "on" : "off"; }
+        string onOff(bool on)
+        {
+            if (on)
+            {
+                return "on";
+            }
+            return "off";
+        }
 
         string rowText(int i)
         {
@@ -348,19 +576,64 @@ namespace Dead_Pixels_Launcher
                 case 4: return "Sound: " + onOff(!config.noSound);
                 case 5: return "Layout: " + chosen.name;
                 case 8: return "New layout: " + newType;
-                case 9: return chosen.controlType == ContolType.keyboard ? "Mouse: " + onOff(!chosen.mouseDisabled) : "";
+                case 9:
+                    if (chosen.controlType == ContolType.keyboard)
+                    {
+                        return "Mouse: " + onOff(!chosen.mouseDisabled);
+                    }
+                    return "";
             }
             if (i < settingRows.Length)
+            {
                 return settingRows[i];
+            }
             GameAction action = actions[i - settingRows.Length];
             if (capturing == action)
+            {
                 return action + ": press a key or button";
-            IEnumerable<string> bound = new string[0];
-            if (chosen.keyActions != null) bound = bound.Concat(chosen.keyActions.Where(a => a.actions == action).Select(a => a.key.ToString()));
-            if (chosen.mouseActions != null) bound = bound.Concat(chosen.mouseActions.Where(a => a.actions == action).Select(a => a.MouseButton.ToString()));
-            if (chosen.buttonActions != null) bound = bound.Concat(chosen.buttonActions.Where(a => a.actions == action).Select(a => a.button.ToString()));
-            if (chosen.extendedButtonActions != null) bound = bound.Concat(chosen.extendedButtonActions.Where(a => a.actions == action).Select(a => a.button.ToString()));
-            return action + ": " + string.Join(" ", bound);
+            }
+            List<string> bound = new List<string>();
+            if (chosen.keyActions != null)
+            {
+                foreach (KeyAction a in chosen.keyActions)
+                {
+                    if (a.actions == action)
+                    {
+                        bound.Add(a.key.ToString());
+                    }
+                }
+            }
+            if (chosen.mouseActions != null)
+            {
+                foreach (MouseAction a in chosen.mouseActions)
+                {
+                    if (a.actions == action)
+                    {
+                        bound.Add(a.MouseButton.ToString());
+                    }
+                }
+            }
+            if (chosen.buttonActions != null)
+            {
+                foreach (ButtonAction a in chosen.buttonActions)
+                {
+                    if (a.actions == action)
+                    {
+                        bound.Add(a.button.ToString());
+                    }
+                }
+            }
+            if (chosen.extendedButtonActions != null)
+            {
+                foreach (ExtendedButtonAction a in chosen.extendedButtonActions)
+                {
+                    if (a.actions == action)
+                    {
+                        bound.Add(a.button.ToString());
+                    }
+                }
+            }
+            return action + ": " + string.Join(" ", bound.ToArray());
         }
 
         /// <summary>
@@ -369,7 +642,9 @@ namespace Dead_Pixels_Launcher
         Rectangle rowRectangle(int i)
         {
             if (i < settingRows.Length)
+            {
                 return new Rectangle(20, 20 + i * 52, 400, 44);
+            }
             i -= settingRows.Length;
             return new Rectangle(440 + (i / 20) * 420, 20 + (i % 20) * 34, 400, 30);
         }
@@ -381,7 +656,16 @@ namespace Dead_Pixels_Launcher
             for (int i = 0; i < settingRows.Length + actions.Length; i++)
             {
                 Rectangle box = rowRectangle(i);
-                batch.Draw(sheetTexture, box, sheet.getSpriteLocation("button"), i == row ? (capturing != null ? Color.Red : Color.Yellow) : Color.Gray);
+                Color color = Color.Gray;
+                if (i == row && capturing != null)
+                {
+                    color = Color.Red;
+                }
+                else if (i == row)
+                {
+                    color = Color.Yellow;
+                }
+                batch.Draw(sheetTexture, box, sheet.getSpriteLocation("button"), color);
                 drawText(rowText(i), new Vector2(box.X + 6, box.Y + 6), i < settingRows.Length ? 2 : 1);
             }
             batch.End();
@@ -395,7 +679,11 @@ namespace Dead_Pixels_Launcher
         {
             foreach (char c in text)
             {
-                Rectangle glyph = sheet.getSpriteLocation(c >= ' ' && c <= '~' ? c - ' ' : '?' - ' ');
+                Rectangle glyph = sheet.getSpriteLocation('?' - ' ');
+                if (c >= ' ' && c <= '~')
+                {
+                    glyph = sheet.getSpriteLocation(c - ' ');
+                }
                 batch.Draw(sheetTexture, pos, glyph, Color.Black, 0f, Vector2.Zero, scale, SpriteEffects.None, 0f);
                 pos.X += (glyph.Width + 1) * scale;
             }

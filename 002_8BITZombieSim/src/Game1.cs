@@ -8,6 +8,7 @@ using Nuclex.Input;
 using System.Threading;
 using System.Xml.Serialization;
 using System.IO;
+using System.Security.Cryptography;
 
 namespace _8_BIT_Zombie_Sim
 {
@@ -312,8 +313,16 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         void checkMD5(string path, string checkSum)
         {
-            if (Convert.ToHexString(System.Security.Cryptography.MD5.HashData(File.ReadAllBytes(path))) != checkSum)
-                Global.mod = true;
+            using (MD5 md5 = MD5.Create())
+            {
+                using (FileStream file = File.OpenRead(path))
+                {
+                    if (BitConverter.ToString(md5.ComputeHash(file)).Replace("-", "") != checkSum)
+                    {
+                        Global.mod = true;
+                    }
+                }
+            }
         }
         protected override void UnloadContent()
         {

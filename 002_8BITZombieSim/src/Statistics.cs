@@ -46,7 +46,7 @@ namespace _8_BIT_Zombie_Sim
 
         public static void loadStatistics(SerializableDictionary<string, int> stats)
         {
-            statistics = stats ?? new SerializableDictionary<string, int>();
+            statistics = stats;
         }
 
         public static SerializableDictionary<string, int> saveStatistics()

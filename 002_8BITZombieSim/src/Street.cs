@@ -54,11 +54,17 @@ namespace _8_BIT_Zombie_Sim
             // (4280 to 4529); last stand's mall is the 3280 of its camera; every other street
             // leaves room past the crate drops at 1400-5999.
             if (type == StreetType.tutorial)
+            {
                 length = 4400;
+            }
             else if (type == StreetType.lastStandMall)
+            {
                 length = 3280;
+            }
             else
+            {
                 length = random.Next(8000, 12000);
+            }
 
             Item.Name[] houseRollTable = generateRollTable(true);
             Item.Name[] storeRollTable = generateRollTable(false);
@@ -70,7 +76,14 @@ namespace _8_BIT_Zombie_Sim
             }
             buildings = row.ToArray();
             // The director's traders go to buildings with a door and away from the street ends.
-            List<Building> candidates = buildings.Where(b => Stats.building[b.buildingNo].type != "XXX" && b.buildingPos > 250 && b.buildingPos < length - 500).ToList();
+            List<Building> candidates = new List<Building>();
+            foreach (Building b in buildings)
+            {
+                if (Stats.building[b.buildingNo].type != "XXX" && b.buildingPos > 250 && b.buildingPos < length - 500)
+                {
+                    candidates.Add(b);
+                }
+            }
             for (int i = 0; i < director.noOfTraders && candidates.Count() > 0; i++)
             {
                 Building trader = candidates[random.Next(0, candidates.Count())];
@@ -106,14 +119,14 @@ namespace _8_BIT_Zombie_Sim
             Random random = new Random();
             List<Building> row = new List<Building>();
             int x = 0;
-            foreach (SaveFile.saveBuilding b in save.buildings ?? new SaveFile.saveBuilding[0])
+            foreach (SaveFile.saveBuilding b in save.buildings)
             {
                 row.Add(new Building(b, x));
                 x += Stats.building[b.buildingNo].width * 5;
             }
             buildings = row.ToArray();
             zombies = new List<Zombie>();
-            foreach (SaveFile.saveZombie z in save.zombies ?? new SaveFile.saveZombie[0])
+            foreach (SaveFile.saveZombie z in save.zombies)
             {
                 zombies.Add(new Zombie(z, random.Next(0, 50000), length));
             }
@@ -145,16 +158,26 @@ namespace _8_BIT_Zombie_Sim
             for (int x = 400; x < length - 400; x += 800)
             {
                 if (lampposts)
+                {
                     gameObjects.Add(prop(x, 330, 0));
+                }
                 if (telegraphpoles && x % 1600 == 400)
+                {
                     gameObjects.Add(prop(x, 780, 1));
+                }
                 if (barriers)
+                {
                     gameObjects.Add(solidProp(x + 400, 450, 3));
+                }
                 if (plants)
+                {
                     gameObjects.Add(solidProp(x, 700, 4));
+                }
             }
             if (baracades)
+            {
                 gameObjects.Add(prop(length - 150, 330, 2));
+            }
         }
 
         /// <summary>
@@ -201,8 +224,20 @@ namespace _8_BIT_Zombie_Sim
             save.baracades = baracades;
             save.barriers = barriers;
             save.plants = plants;
-            save.buildings = buildings.Select(b => b.Save()).ToArray();
-            save.zombies = zombies.Where(z => z.important && z.health > 0).Select(z => z.Save()).ToArray();
+            save.buildings = new SaveFile.saveBuilding[buildings.Length];
+            for (int i = 0; i < buildings.Length; i++)
+            {
+                save.buildings[i] = buildings[i].Save();
+            }
+            List<SaveFile.saveZombie> kept = new List<SaveFile.saveZombie>();
+            foreach (Zombie z in zombies)
+            {
+                if (z.important && z.health > 0)
+                {
+                    kept.Add(z.Save());
+                }
+            }
+            save.zombies = kept.ToArray();
             return save;
         }
     }

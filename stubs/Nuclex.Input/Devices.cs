@@ -4,7 +4,11 @@ using Microsoft.Xna.Framework.Input;
 
 namespace Nuclex.Input.Devices
 {
-    public enum ExtendedAxes { X, Y }
+    public enum ExtendedAxes
+    {
+        X,
+        Y
+    }
 
     /// <summary>
     /// One pad slot of the InputManager.
@@ -35,20 +39,28 @@ namespace Nuclex.Input.Devices
             {
                 GamePadState pad = GamePad.GetState(slot);
                 if (!pad.IsConnected)
+                {
                     return default(ExtendedGamePadState);
+                }
                 Buttons[] order = { Buttons.A, Buttons.B, Buttons.X, Buttons.Y, Buttons.LeftShoulder, Buttons.RightShoulder, Buttons.Back, Buttons.Start, Buttons.LeftStick, Buttons.RightStick };
                 ButtonState[] buttons = new ButtonState[order.Length];
                 for (int i = 0; i < order.Length; i++)
+                {
                     buttons[i] = pad.IsButtonDown(order[i]) ? ButtonState.Pressed : ButtonState.Released;
+                }
                 return new ExtendedGamePadState(pad.ThumbSticks.Left.X, pad.ThumbSticks.Left.Y, buttons,
                     ExtendedGamePadState.PovFrom(pad.DPad.Up, pad.DPad.Right, pad.DPad.Down, pad.DPad.Left));
             }
             int index = owner.joystickOf(slot);
             if (index < 0)
+            {
                 return default(ExtendedGamePadState);
+            }
             JoystickState stick = Joystick.GetState(index);
             if (!stick.IsConnected)
+            {
                 return default(ExtendedGamePadState);
+            }
             int pov = stick.Hats.Length > 0 ? ExtendedGamePadState.PovFrom(stick.Hats[0].Up, stick.Hats[0].Right, stick.Hats[0].Down, stick.Hats[0].Left) : -1;
             return new ExtendedGamePadState(axis(stick, 0), -axis(stick, 1), stick.Buttons, pov);
         }
@@ -59,7 +71,9 @@ namespace Nuclex.Input.Devices
         static float axis(JoystickState stick, int i)
         {
             if (i >= stick.Axes.Length)
+            {
                 return 0f;
+            }
             int v = stick.Axes[i];
             return v < 0 ? v / 32768f : v / 32767f;
         }
@@ -86,14 +100,32 @@ namespace Nuclex.Input.Devices
             povPlusOne = pov + 1;
         }
 
-        public bool IsConnected { get { return buttons != null; } }
+        public bool IsConnected
+        {
+            get
+            {
+                return buttons != null;
+            }
+        }
 
-        public int ButtonCount { get { return buttons == null ? 0 : buttons.Length; } }
+        public int ButtonCount
+        {
+            get
+            {
+                return buttons == null ? 0 : buttons.Length;
+            }
+        }
 
         /// <summary>
         /// Hundredths of a degree clockwise from up (0, 4500 ... 31500), or -1 when centred.
         /// </summary>
-        public int Pov1 { get { return povPlusOne - 1; } }
+        public int Pov1
+        {
+            get
+            {
+                return povPlusOne - 1;
+            }
+        }
 
         /// <summary>
         /// -1 to 1, X positive right and Y positive up.
@@ -108,9 +140,15 @@ namespace Nuclex.Input.Devices
             return buttons != null && index >= 0 && index < buttons.Length ? buttons[index] : ButtonState.Released;
         }
 
-        public bool IsButtonDown(int index) { return GetButton(index) == ButtonState.Pressed; }
+        public bool IsButtonDown(int index)
+        {
+            return GetButton(index) == ButtonState.Pressed;
+        }
 
-        public bool IsButtonUp(int index) { return GetButton(index) == ButtonState.Released; }
+        public bool IsButtonUp(int index)
+        {
+            return GetButton(index) == ButtonState.Released;
+        }
 
         /// <summary>
         /// Eight directions in hundredths of a degree; none, or opposites together, give -1.
@@ -120,7 +158,9 @@ namespace Nuclex.Input.Devices
             int vertical = (up == ButtonState.Pressed ? 1 : 0) - (down == ButtonState.Pressed ? 1 : 0);
             int horizontal = (right == ButtonState.Pressed ? 1 : 0) - (left == ButtonState.Pressed ? 1 : 0);
             if (vertical == 0 && horizontal == 0)
+            {
                 return -1;
+            }
             return (int)System.Math.Round(System.Math.Atan2(horizontal, vertical) * 18000 / System.Math.PI + 36000) % 36000;
         }
     }

@@ -13,7 +13,17 @@ namespace Nuclex.Input
     /// Slots One to Four are MonoGame's game pads 1-4; slots Five to Eight are joysticks that are
     /// not game pads.
     /// </summary>
-    public enum ExtendedPlayerIndex { One, Two, Three, Four, Five, Six, Seven, Eight }
+    public enum ExtendedPlayerIndex
+    {
+        One,
+        Two,
+        Three,
+        Four,
+        Five,
+        Six,
+        Seven,
+        Eight
+    }
 
     /// <summary>
     /// Eight pad slots. The game polls it itself once a frame (Update), so it is a game component
@@ -36,11 +46,19 @@ namespace Nuclex.Input
 
         public ReadOnlyCollection<GamePadDevice> GamePads { get; private set; }
 
-        public void Initialize() { }
+        public void Initialize()
+        {
+        }
 
-        public GamePadDevice GetGamePad(PlayerIndex playerIndex) { return pads[(int)playerIndex]; }
+        public GamePadDevice GetGamePad(PlayerIndex playerIndex)
+        {
+            return pads[(int)playerIndex];
+        }
 
-        public GamePadDevice GetGamePad(ExtendedPlayerIndex playerIndex) { return pads[(int)playerIndex]; }
+        public GamePadDevice GetGamePad(ExtendedPlayerIndex playerIndex)
+        {
+            return pads[(int)playerIndex];
+        }
 
         /// <summary>
         /// Frees the slots of joysticks that are gone, then gives each new joystick that is not a
@@ -49,17 +67,26 @@ namespace Nuclex.Input
         public void Update()
         {
             for (int k = 0; k < 4; k++)
+            {
                 if (sticks[k] >= 0 && !isPlainJoystick(sticks[k]))
+                {
                     sticks[k] = -1;
+                }
+            }
             for (int i = 0; i <= Joystick.LastConnectedIndex; i++)
             {
                 int free = Array.IndexOf(sticks, -1);
                 if (free >= 0 && !sticks.Contains(i) && isPlainJoystick(i))
+                {
                     sticks[free] = i;
+                }
             }
         }
 
-        internal int joystickOf(int slot) { return sticks[slot - 4]; }
+        internal int joystickOf(int slot)
+        {
+            return sticks[slot - 4];
+        }
 
         /// <summary>
         /// A connected joystick that is not also one of MonoGame's game pads, told apart by the
@@ -69,12 +96,16 @@ namespace Nuclex.Input
         {
             JoystickCapabilities caps = Joystick.GetCapabilities(index);
             if (!caps.IsConnected)
+            {
                 return false;
+            }
             for (int i = 0; i < GamePad.MaximumGamePadCount; i++)
             {
                 GamePadCapabilities pad = GamePad.GetCapabilities(i);
                 if (pad.IsConnected && pad.Identifier == caps.Identifier)
+                {
                     return false;
+                }
             }
             return true;
         }

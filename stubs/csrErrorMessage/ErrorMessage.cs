@@ -1,3 +1,5 @@
+// Replacement for the outside library csrErrorMessage (the studio's crash-report dialog, not
+// served by any registry here): only the members the launcher calls, compiled into the launcher.
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -5,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace csrErrorMessage
 {
     /// <summary>
-    /// The studio's crash report: the program's name and version, the message, the stack trace and
+    /// The crash report: the program's name and version, the message, the stack trace and
     /// where to report it. Windows Forms is not part of .NET off Windows, so the dialog is SDL2's
     /// message box (SDL2 comes with MonoGame); the report also goes to the error output.
     /// </summary>
@@ -28,8 +30,17 @@ namespace csrErrorMessage
         public void ShowDialog()
         {
             Console.Error.WriteLine(report);
+            string library = "libSDL2-2.0.so.0";
+            if (OperatingSystem.IsWindows())
+            {
+                library = "SDL2.dll";
+            }
+            else if (OperatingSystem.IsMacOS())
+            {
+                library = "libSDL2.dylib";
+            }
             IntPtr sdl;
-            if (NativeLibrary.TryLoad(OperatingSystem.IsWindows() ? "SDL2.dll" : OperatingSystem.IsMacOS() ? "libSDL2.dylib" : "libSDL2-2.0.so.0", Assembly.GetExecutingAssembly(), null, out sdl))
+            if (NativeLibrary.TryLoad(library, Assembly.GetExecutingAssembly(), null, out sdl))
             {
                 const uint SDL_MESSAGEBOX_ERROR = 0x10;
                 Marshal.GetDelegateForFunctionPointer<ShowSimpleMessageBox>(NativeLibrary.GetExport(sdl, "SDL_ShowSimpleMessageBox"))(SDL_MESSAGEBOX_ERROR, title, report, IntPtr.Zero);

@@ -11,7 +11,13 @@ namespace DeadPixels.Tests
     /// <summary>The game's rules that the enum and call-form mends restore.</summary>
     public class RuleTests
     {
-        public RuleTests() { GameData.Load(); }
+        public RuleTests()
+        {
+            GameData.Load();
+            // No key held from an earlier test.
+            GameData.Frame();
+            GameData.Frame();
+        }
 
         [Fact]
         public void OneShotActionsFireOncePerPressAndHeldOnesEveryFrame()
@@ -19,7 +25,6 @@ namespace DeadPixels.Tests
             PlayerStats player = GameData.KeyboardPlayer(GameData.Layout("Keyboard and Mouse"));
             Assert.Equal("Keyboard and Mouse", player.controlName);
 
-            GameData.Frame();
             GameData.Frame(Keys.Enter);
             Assert.True(player.actionButtonPressed(GameAction.accept));
             GameData.Frame(Keys.Enter);
@@ -68,6 +73,27 @@ namespace DeadPixels.Tests
             for (int frame = 0; frame < 40; frame++)
                 zombie.update(players, new List<Zombie> { zombie }, new List<GameObject>());
             Assert.Equal(37, players[0].money);
+        }
+
+        [Fact]
+        public void BoxedAmmunitionFromACrateLeavesThePlayerAbleToWalk()
+        {
+            PlayerStats input = GameData.KeyboardPlayer(GameData.Layout("Keyboard and Mouse"));
+            var player = new Character(0, 1);
+            player.updateCharactersStats();
+            var crate = new SaveFile.CrateSaves { pos = player.pos, targetStreet = 0 };
+            crate.inventory.Add((int)Item.Name.smallGas, 2);
+            crate.inventory.Add((int)Item.Name.boxOf400ninemm, 1);
+            crate.inventory.Add((int)Item.Name.boxOf24Shells, 6);
+            new TheSolution.OrderingSystem(0, new List<SaveFile.CrateSaves> { crate }).updateCrate(player, 0, new Character(1, 1), false);
+            Assert.Equal(1000, player.inventory[Item.Name.gas]);
+            Assert.True(player.inventoryWeight() <= player.maxWeight());
+
+            float x = player.pos.X;
+            GameData.Frame(Keys.D);
+            player.update(input, new List<Zombie>(), new List<GameObject>(), new Building[0], 0, 10000, 0);
+            Assert.False(player.encumbered);
+            Assert.True(player.pos.X > x);
         }
 
         [Fact]

@@ -199,7 +199,7 @@ namespace _8_BIT_Zombie_Sim
                     monsterstats.Add(reader.ReadLine());
                 } while (!reader.EndOfStream);
                 reader = new StreamReader(Content.RootDirectory + "//data//items.csv");
-                checkMD5(Content.RootDirectory + "//data//items.csv", "181AA7225B14B219735F68DD705581E7");
+                checkMD5(Content.RootDirectory + "//data//items.csv", "37F9592BD723EADCB1503D67121CF8C8");
                 List<string> itemstats = new List<string>();
                 do
                 {

@@ -98,7 +98,6 @@ namespace DeadPixels.Tests
         [Fact]
         public void TheSoundOpensAndEveryCueTheCodeNamesPlays()
         {
-            Directory.SetCurrentDirectory(AppContext.BaseDirectory);
             GameData.Load();
             Option.soundEffects = true;
             Sound.load();

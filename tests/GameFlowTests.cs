@@ -80,12 +80,6 @@ namespace DeadPixels.Tests
                 new XmlSerializer(typeof(T)).Serialize(w, value);
         }
 
-        static T Read<T>(string home, string name)
-        {
-            using (var r = new StreamReader(GameRunner.SavedFile(home, name)))
-                return (T)new XmlSerializer(typeof(T)).Deserialize(r);
-        }
-
         [Fact]
         public void ExitAndYesWriteTheCountersAndEndTheGame()
         {
@@ -104,8 +98,8 @@ namespace DeadPixels.Tests
                 run.Press(Keys.Down, 7);
                 run.Press(Keys.Enter, Keys.Enter);
                 run.WaitFor(() => run.Ended);
-                Assert.Equal(7, Read<SerializableDictionary<string, int>>(run.home, "stats.xml")["MeleeKills"]);
-                Assert.Contains("Skill1", Read<List<string>>(run.home, "achievements.xml"));
+                Assert.Equal(7, GameRunner.ReadSaved<SerializableDictionary<string, int>>(run.home, "stats.xml")["MeleeKills"]);
+                Assert.Contains("Skill1", GameRunner.ReadSaved<List<string>>(run.home, "achievements.xml"));
             }
         }
     }

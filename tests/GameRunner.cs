@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -81,6 +82,13 @@ namespace DeadPixels.Tests
         public static string SavedFile(string home, string name)
         {
             return Path.Combine(home, "Documents\\SavedGames\\Dead Pixels\\Dead Pixels\\AllPlayers\\" + name);
+        }
+
+        /// <summary>A file the programs saved, read with the type the game reads it as.</summary>
+        public static T ReadSaved<T>(string home, string name)
+        {
+            using (var r = new StreamReader(SavedFile(home, name)))
+                return (T)new XmlSerializer(typeof(T)).Deserialize(r);
         }
 
         public void WaitFor(Func<bool> done, int seconds = 30)

@@ -10,12 +10,6 @@ namespace DeadPixels.Tests
 {
     public class LauncherTests
     {
-        static Game.Config ReadConfig(string home)
-        {
-            using (var r = new StreamReader(GameRunner.SavedFile(home, "config.xml")))
-                return (Game.Config)new XmlSerializer(typeof(Game.Config)).Deserialize(r);
-        }
-
         /// <summary>Every layout file, read as the game reads them (one reader for the folder).</summary>
         static Game.ControlConfig[] ReadLayouts(string home)
         {
@@ -31,7 +25,7 @@ namespace DeadPixels.Tests
         {
             using (var run = new GameRunner(() => new Launcher.Game1()))
             {
-                Game.Config config = ReadConfig(run.home);
+                Game.Config config = GameRunner.ReadSaved<Game.Config>(run.home, "config.xml");
                 Assert.True(config.width > 0 && config.height > 0);
                 Assert.True(config.fullScreen && config.lighting && config.smoothScaling);
                 Assert.Empty(config.controls);
@@ -69,7 +63,7 @@ namespace DeadPixels.Tests
                 run.Press(Keys.Down, 2);                  // Save
                 run.Press(Keys.Enter);
             }
-            Assert.False(ReadConfig(home).fullScreen);
+            Assert.False(GameRunner.ReadSaved<Game.Config>(home, "config.xml").fullScreen);
             Game.ControlConfig[] layouts = ReadLayouts(home);
             Assert.Equal(9, layouts.Length);
             Game.ControlConfig keyboard = layouts.Single(l => l.name == "Keyboard and Mouse");

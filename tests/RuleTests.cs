@@ -8,7 +8,7 @@ using Launcher = Dead_Pixels_Launcher;
 
 namespace DeadPixels.Tests
 {
-    /// <summary>The game's rules that the enum and call-form mends restore.</summary>
+    /// <summary>The game's rules that the mends of code and data restore.</summary>
     public class RuleTests
     {
         public RuleTests()

@@ -84,9 +84,9 @@ namespace _8_BIT_Zombie_Sim
                     candidates.Add(b);
                 }
             }
-            for (int i = 0; i < director.noOfTraders && candidates.Count() > 0; i++)
+            for (int i = 0; i < director.noOfTraders && candidates.Count > 0; i++)
             {
-                Building trader = candidates[random.Next(0, candidates.Count())];
+                Building trader = candidates[random.Next(0, candidates.Count)];
                 trader.makeTrader(random.Next(0, 500000), streetNo, storeRollTable);
                 candidates.Remove(trader);
             }

@@ -72,7 +72,7 @@ namespace DeadPixels.Tests
         }
 
         [Fact]
-        public void EveryTextureAndEffectLoadsWithLightingOnAndOff()
+        public void EveryTextureAndEffectLoadsWithLightingOnAndOffAndWrappedTextDraws()
         {
             Host host = null;
             bool loaded = false;
@@ -87,6 +87,11 @@ namespace DeadPixels.Tests
                         if (Sprite.error != null) errors.Add(Sprite.error.Message);
                         else if (Sprite.Zombies.Count != Enum.GetValues(typeof(ZombieType)).Length - 1) errors.Add("zombies: " + Sprite.Zombies.Count);
                     }
+                    // A first word wider than the width, and break markers in a row and at the end.
+                    Sprite.batch.Begin();
+                    Sprite.drawText(Vector2.Zero, "Unbreakablewordthatisverylong and more", 2, Color.White, Justification.left, true, 100);
+                    Sprite.drawText(Vector2.Zero, "first**second*", 2, Color.White, Justification.left, true, 600);
+                    Sprite.batch.End();
                     loaded = true;
                 } }))
             {
@@ -135,6 +140,16 @@ namespace DeadPixels.Tests
             named.AddRange(new[] { "feature", "MenuMusic", "StalkingTheDead", "intro", "Sonata", "ordering", "lastmall", "Music", "zombie loop",
                 "dying", "refresh", "die", "alarm", "triggerAlarm", "rainOutside", "rainIndoors" });
             Assert.Empty(named.Except(played));
+
+            // With the window out of focus every music layer is silenced, the intro and the
+            // low-health layer included.
+            Option.music = true;
+            Sound.update(true);
+            Sound.startIntroMusic(0);
+            Sound.switchMusic(false, true);
+            Sound.update(false);
+            foreach (string layer in new[] { "introMusic", "dying" })
+                Assert.Equal(0, ((Cue)typeof(Sound).GetField(layer, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).GetVariable("Vol"));
             Sound.update(true);
             Sound.stopMusic();
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -73,6 +74,47 @@ namespace DeadPixels.Tests
             for (int frame = 0; frame < 40; frame++)
                 zombie.update(players, new List<Zombie> { zombie }, new List<GameObject>());
             Assert.Equal(37, players[0].money);
+        }
+
+        [Fact]
+        public void AKnockedBackZombieStopsAtAStreetObject()
+        {
+            var car = new GameObject(new Vector4(1000, 500, 0, 0), null, Vector4.Zero, 0);
+            car.makeSolid(new Point(100, 40));
+            var zombie = new Zombie(5000, 1, new Vector2(900, 490), 0, ZombieType.normal);
+            zombie.damageZombie(1, 0, true, 60, new List<Zombie> { zombie }, new Vector2(100, 700), new List<GameObject> { car }, false);
+            Assert.NotEqual(new Vector2(900, 490), zombie.pos);
+            Assert.False(car.collide(zombie.pos));
+        }
+
+        [Fact]
+        public void AmbushPointsComeMoreOftenAtHigherModesAndNeverAtModeZero()
+        {
+            var director = new AI_Director();
+            for (int i = 0; i < 20; i++)
+            {
+                director.mode = 0;
+                Assert.Equal(0, director.ambushpoint(8000, 0));
+                director.mode = 5;
+                Assert.InRange(director.ambushpoint(8000, 0), 1500, 8000);
+            }
+        }
+
+        [Fact]
+        public void SellingAllOfTheEquippedWeaponKeepsOneThatTheTraderDoesNotGet()
+        {
+            var trader = new Traider(1, 1, new Item.Name[0]);
+            var player = new Character(0, 0);
+            player.inventory[Item.Name.handGun1] = 3;
+            player.equipedWeapon = Item.Name.handGun1;
+            int stock;
+            trader.inventory.TryGetValue(Item.Name.handGun1, out stock);
+            ((Item.Name[])GameData.Field(trader, "selectedItemType"))[0] = Item.Name.handGun1;
+
+            typeof(Traider).GetMethod("sellAll", BindingFlags.NonPublic | BindingFlags.Instance, new[] { typeof(Character), typeof(bool) }).Invoke(trader, new object[] { player, false });
+
+            Assert.Equal(1, player.inventory[Item.Name.handGun1]);
+            Assert.Equal(stock + 2, trader.inventory[Item.Name.handGun1]);
         }
 
         [Fact]

@@ -94,6 +94,25 @@ namespace DeadPixels.Tests
 
             Assert.True(Achievements.GetAchievement("Skill1"));
             Assert.Equal(new[] { "Master of one skill." }, queue);
+
+            Achievements.SetAchievement("crispy");
+            Achievements.ClearAchievement("crispy");
+            Assert.False(Achievements.GetAchievement("crispy"));
+            Assert.True(Achievements.GetAchievement("Skill1"));
+        }
+
+        [Fact]
+        public void ASurvivalScoreIsSavedAndShownByItsWave()
+        {
+            GameRunner.NewHome();
+            Scores.Load();
+            // Wave 4 and 37 percent of the way to wave 5, as LastStand stores it.
+            Scores.addScore(437, "player 1", false, false);
+            Scores.save();
+            Scores.Load();
+            Scores.getScores(ScoreBoard.localSingleSurvival, new PlayerStats());
+            var rows = (List<string[]>)typeof(Scores).GetField("scores", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.Equal(new[] { "1", "4", "player 1" }, Assert.Single(rows));
         }
     }
 }

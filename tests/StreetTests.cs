@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
 using Xunit;
 using _8_BIT_Zombie_Sim;
@@ -69,6 +70,25 @@ namespace DeadPixels.Tests
             Assert.Equal((int)(Stats.zombie[boss.type].health * 0.9f), boss.health);
             Assert.Empty(new Street(8, false, types, Director(0, 0), new List<GameObject>(), 0).zombies);
             Assert.Empty(new Street(9, false, types, Director(1, 0), new List<GameObject>(), 1).zombies);
+        }
+
+        [Fact]
+        public void TheLastStreetBringsAWallOfZombies()
+        {
+            var director = new AI_Director();
+            var game = new Gameplay(GameData.KeyboardPlayer(GameData.Layout("Keyboard and Mouse")), 0, 1, false, director, false, false);
+            int last = (int)GameData.Field(game, "targetStreet") - 1;
+            var streets = (List<Street>)GameData.Field(game, "streets");
+            while (streets.Count <= last)
+                streets.Add(new Street(streets.Count, false, (StreetType[])GameData.Field(game, "streettypes"), director, (List<GameObject>)GameData.Field(game, "gameObjects"), 1));
+            typeof(Gameplay).GetField("streetNo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, last);
+            // Every ambush of mode 1 brings a crowd; the street's own top-up adds one zombie.
+            director.mode = 1;
+            int before = streets[last].zombies.Count;
+
+            typeof(Gameplay).GetMethod("updateNormal", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, null);
+
+            Assert.True(streets[last].zombies.Count > before + 1);
         }
     }
 }

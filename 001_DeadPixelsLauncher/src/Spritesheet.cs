@@ -31,7 +31,7 @@ namespace Dead_Pixels_Launcher
         /// </summary>
         public Spritesheet(string Filename)
         {
-            XmlTextReader reader = new XmlTextReader(Filename);
+            using XmlTextReader reader = new XmlTextReader(Filename);
             // With no resolver set, external entities and DTDs in the sheet are not fetched.
             reader.XmlResolver = null;
 

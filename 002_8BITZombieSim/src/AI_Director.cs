@@ -360,9 +360,10 @@ namespace _8_BIT_Zombie_Sim
             else
             {
                 Random random = new Random();
-                // A higher mode makes this check succeed more often. At mode 2 the draw is 0 to 4,
-                // so draws 0 and 1 give no ambush (2 in 5), and at mode 4 it is 4 in 5.
-                if (random.Next(0, 5) < mode)
+                // A higher mode makes an ambush more likely. At mode 2 the draw is 0 to 4, so
+                // draws 0 and 1 give an ambush (2 in 5), at mode 4 it is 4 in 5, and mode 0 never
+                // gets one.
+                if (random.Next(0, 5) >= mode)
                     return 0;
                 else return random.Next((cameraPos + 1500), streetLength);
             }   

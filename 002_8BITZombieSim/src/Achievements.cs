@@ -362,14 +362,11 @@ namespace _8_BIT_Zombie_Sim
 
 
 
-        /// <summary>
-        /// Clears every unlocked achievement, not only pchName.
-        /// </summary>
         public static void ClearAchievement(string pchName)
         {
             if (unlockedAchievements != null)
             {
-                unlockedAchievements.Clear();
+                unlockedAchievements.Remove(pchName);
             }
         }
 

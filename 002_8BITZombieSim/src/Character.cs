@@ -492,10 +492,8 @@ namespace _8_BIT_Zombie_Sim
                         int temp = itemSelected;
                         itemSelected += playerStats.verticalMenuControl();
                         
-                        // In the keyboard-and-mouse branch verticalMenuControl is added a second
-                        // time inside the clamp.
                         if (playerStats.padNo == PlayerStats.playerPads.keyboard && !playerStats.mouseDisabled)
-                            itemSelected = (int)MathHelper.Clamp((itemSelected += playerStats.verticalMenuControl()), 3, itemList.Count - 4);
+                            itemSelected = (int)MathHelper.Clamp(itemSelected, 3, itemList.Count - 4);
                         else
                             itemSelected = (int)MathHelper.Clamp(itemSelected, 0, itemList.Count() - 1);
                         if (itemSelected != temp)
@@ -1202,8 +1200,7 @@ namespace _8_BIT_Zombie_Sim
 
         /// <summary>
         /// Each new kill adds to the combo and resets a 300-frame window; the combo drops to 0 when
-        /// the window runs out. HighestCombo is written with the current combo each time, not only
-        /// when it is higher.
+        /// the window runs out. HighestCombo keeps the highest combo reached.
         /// </summary>
         public void updateCombo()
         {
@@ -1211,7 +1208,7 @@ namespace _8_BIT_Zombie_Sim
             {
                 combo += (zombiesKilled - previouskills);
                 comboCounter = 300;
-                Statistics.setStat("HighestCombo", combo);
+                Statistics.setStat("HighestCombo", Math.Max(combo, Statistics.getStat("HighestCombo")));
             }
 
             if (comboCounter != 0)

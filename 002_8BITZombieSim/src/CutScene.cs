@@ -133,7 +133,7 @@ namespace _8_BIT_Zombie_Sim
                     startpoint = -1;
                 }
 
-                if (random.Next(1, 10) == 0)
+                if (random.Next(0, 10) == 0)
                 {
                     startpoint = 1;
                 }

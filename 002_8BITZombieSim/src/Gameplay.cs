@@ -1058,7 +1058,7 @@ namespace _8_BIT_Zombie_Sim
                 }
                 
             }
-            else if(targetStreet == streetNo && streets[streetNo].zombies.Count() < 100 && gameplayTime % 900 == 0)
+            else if(targetStreet - 1 == streetNo && streets[streetNo].zombies.Count() < 100 && gameplayTime % 900 == 0)
             {
                 //makes sure the player cant just leave when it should be a wall of zombies.
                 director.spawnAmbush(characters, cameraPos, streets[streetNo].zombies, gameObjects);

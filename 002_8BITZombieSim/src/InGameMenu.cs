@@ -765,6 +765,8 @@ namespace _8_BIT_Zombie_Sim
 
                     if (type == MenuType.inventory)
                     { Sprite.drawText(pos + new Vector2(20, yPos += 36), "Total wg:" + (inventory[itemToDraw] * Stats.item[itemToDraw].weight), 2, priceColor); }
+                    else if (type == MenuType.orderSystem)
+                    { Sprite.drawText(pos + new Vector2(20, yPos += 36), "value:" + Stats.item[itemToDraw].buyPrice, 2, priceColor); }
                     else
                     { Sprite.drawText(pos + new Vector2(20, yPos += 36), "value:" + Stats.item[itemToDraw].sellPrice, 2, priceColor); }
 

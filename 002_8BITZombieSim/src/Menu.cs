@@ -298,13 +298,15 @@ namespace _8_BIT_Zombie_Sim
                         break;
                 }
 
-                // These counters are incremented for any accept on this screen, whichever case ran
-                // above.
-                Statistics.incrementStat("GamesStarted");
-                if (coop)
-                    Statistics.incrementStat("CoopGamesStarted");
-                else
-                    Statistics.incrementStat("SinglePlayerGamesStarted");
+                // These counters count a started game; Back (case 4) leaves for the coop screen.
+                if (menuState == MenuState.main)
+                {
+                    Statistics.incrementStat("GamesStarted");
+                    if (coop)
+                        Statistics.incrementStat("CoopGamesStarted");
+                    else
+                        Statistics.incrementStat("SinglePlayerGamesStarted");
+                }
 
 
             }

@@ -2160,13 +2160,10 @@ namespace _8_BIT_Zombie_Sim
                                     }
                                     else
                                     {
-                                        // This overload passes psx indices through ps3ButtonSwitch
-                                        // and uses ps3 indices as they are. The Rectangle overload
-                                        // below does the opposite.
                                         if (buttonType == ButtonType.psx)
-                                            Sprite.batch.Draw(Sprite.psxButtons[ps3ButtonSwitch(buttonAction.button)], pos, null, color, 0, origin, scale, SpriteEffects.None, 0);
-                                        else
                                             Sprite.batch.Draw(Sprite.psxButtons[buttonAction.button], pos, null, color, 0, origin, scale, SpriteEffects.None, 0);
+                                        else
+                                            Sprite.batch.Draw(Sprite.psxButtons[ps3ButtonSwitch(buttonAction.button)], pos, null, color, 0, origin, scale, SpriteEffects.None, 0);
                                     }
                                     break;
                             }

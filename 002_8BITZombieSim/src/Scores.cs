@@ -16,7 +16,7 @@ namespace _8_BIT_Zombie_Sim
         public Highscore() { }
         /// <summary>
         /// The first argument is stored as the score. For survival tables it holds more than the
-        /// wave number, since the display drops its last digit or digits.
+        /// wave number, since the display drops its last two digits.
         /// </summary>
         public Highscore(int wave, string name)
         {
@@ -258,9 +258,9 @@ namespace _8_BIT_Zombie_Sim
                 string score;
                 if (!timed(scoreBoard))
                 {
-                    // The stored survival value is shown with its last digit dropped, e.g. 437
-                    // shows as wave 43.
-                    int wave = (highscore.score - highscore.score % 10) / 10;
+                    // The stored survival value is shown with its last two digits dropped, e.g.
+                    // 437 shows as wave 4.
+                    int wave = (highscore.score - highscore.score % 100) / 100;
                     score = (wave).ToString();
                 }
                 else

@@ -138,6 +138,10 @@ namespace _8_BIT_Zombie_Sim
                 { menuMusic.SetVariable("Vol", 0); }
                 if (zombieLoop != null)
                 { zombieLoop.SetVariable("Vol", 0); }
+                if (introMusic != null)
+                { introMusic.SetVariable("Vol", 0); }
+                if (dying != null)
+                { dying.SetVariable("Vol", 0); }
             }
             else
             {
@@ -316,7 +320,6 @@ namespace _8_BIT_Zombie_Sim
         public static void SolutionUpdate(bool alarm, bool ordering)
         {
             if (loaded == false) { return; }
-            triggerAlarm(alarm);
             if (ordering)
             {
                 musicVol = 0;
@@ -327,6 +330,7 @@ namespace _8_BIT_Zombie_Sim
                 musicVol = 100;
                 traderVol = 0;
             }
+            triggerAlarm(alarm);
         }
 
         public static void startMenuMusic()
@@ -372,9 +376,7 @@ namespace _8_BIT_Zombie_Sim
         public static void playSound(string SoundName, string variable, float value)
         {
             if (loaded == false) { return; }
-            // This overload does not check Option.soundEffects, so it plays even when sound
-            // effects are turned off.
-            if (SoundName == "n/a") { return; }
+            if (SoundName == "n/a" || Option.soundEffects==false) { return; }
 
             Cue Sound = sounds.GetCue(SoundName);
             Sound.Play();

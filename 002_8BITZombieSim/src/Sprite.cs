@@ -556,7 +556,7 @@ namespace _8_BIT_Zombie_Sim
             new Vector2(0f,vPerMS*2),
             new Vector2(0f,-vPerMS*2),
             new Vector2(-uPerMS*2,0f),
-            new Vector2(-uPerMS*2,0)
+            new Vector2(uPerMS*2,0)
      });
 
                 //achievements
@@ -1124,10 +1124,7 @@ namespace _8_BIT_Zombie_Sim
                 {
 
                     int height = (int)pos.Y;
-                    // splitString receives scale cast to int, so wrapping measures a fractional
-                    // scale as its whole part. At scale 2.5, lines are measured at 16 per glyph
-                    // but drawn at 20, so a wrapped line can be drawn wider than width.
-                    List<string> lines = splitString(text, width, (int)scale);
+                    List<string> lines = splitString(text, width, scale);
                     foreach (string line in lines)
                     {
                         // Each wrapped line after the first begins with the space it broke on.
@@ -1162,7 +1159,7 @@ namespace _8_BIT_Zombie_Sim
                         // The same wrapping path as above. Here the split is driven only by the
                         // '*' markers, because the text already fits the width.
                         int height = (int)pos.Y;
-                        List<string> lines = splitString(text, width, (int)scale);
+                        List<string> lines = splitString(text, width, scale);
                         foreach (string line in lines)
                         {
                             drawText(new Vector2(pos.X, height), removeSpace(line), scale, color, justification, border);
@@ -1180,7 +1177,7 @@ namespace _8_BIT_Zombie_Sim
         /// line starts, and i is where the scan stopped. The outer loop ends once i lands on the
         /// final character, which is the space appended below.
         /// </summary>
-        private static List<string> splitString(string message, int width, int size)
+        private static List<string> splitString(string message, int width, float size)
         {
             // A space is added as a sentinel so the last word has a space to break on, and so the
             // outer loop has a fixed end index (message.Length - 1).
@@ -1207,7 +1204,14 @@ namespace _8_BIT_Zombie_Sim
                 {
                     //set the next iteration to include the whole word the break was on
                 }
-                else { do { i--; } while (message[i] != ' '); }
+                else
+                {
+                    // A word wider than the whole width has no space to break on, so it is cut
+                    // before the glyph that ran past the width.
+                    int end = i;
+                    do { i--; } while (i > publicI && message[i] != ' ');
+                    if (i == publicI) { i = end - 1; }
+                }
                 newMsg = "";
                 // Copies from publicI up to i, skipping '*'. The do-while copies at least one
                 // character even when i has not moved past publicI, which moves publicI forward by
@@ -1227,12 +1231,12 @@ namespace _8_BIT_Zombie_Sim
             return lines;
         }
         /// <summary>
-        /// Drops one leading space, if present. It reads text[0], so it requires a string with at
-        /// least one character.
+        /// Drops one leading space, if present. An empty line, from two '*' markers in a row or a
+        /// final one, is returned as it is.
         /// </summary>
         private static string removeSpace(string text)
         {
-            if (text[0] != ' ') { return text; }
+            if (!text.StartsWith(" ")) { return text; }
             else
             {
                 string result = "";

@@ -24,7 +24,7 @@ namespace _8_BIT_Zombie_Sim
 
         public SpriteSheet(string Filename)
         {
-            XmlTextReader reader = new XmlTextReader(Filename);
+            using XmlTextReader reader = new XmlTextReader(Filename);
             reader.XmlResolver = null;
             spriteNames = new Dictionary<string, int>();
             spriteLocations = new List<Rectangle>();

@@ -804,7 +804,7 @@ namespace _8_BIT_Zombie_Sim {
                     if (playerStats.padNo == PlayerStats.playerPads.keyboard) {
                         // With keyboard, the stored index is kept 3 from each end of the list. The
                         // pointer offset is added to it when an item is accepted.
-                        listItemSelected = (int)MathHelper.Clamp(listItemSelected += playerStats.verticalMenuControl(), 3, itemlist.Count - 4);
+                        listItemSelected = (int)MathHelper.Clamp(listItemSelected, 3, itemlist.Count - 4);
                     } else {
                         listItemSelected = (int)MathHelper.Clamp(listItemSelected, 0, itemlist.Count() - 1);
                     }

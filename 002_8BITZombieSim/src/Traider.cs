@@ -1194,11 +1194,11 @@ namespace _8_BIT_Zombie_Sim
             int itemNumber;
             if (inventory.TryGetValue(selectedItemType[playerNo], out itemNumber))
             {
-                inventory[selectedItemType[playerNo]] += character.inventory[selectedItemType[playerNo]];
+                inventory[selectedItemType[playerNo]] += character.inventory[selectedItemType[playerNo]] - equipedIteminInv;
             }
             else
             {
-                inventory.Add(selectedItemType[playerNo], character.inventory[selectedItemType[playerNo]]);
+                inventory.Add(selectedItemType[playerNo], character.inventory[selectedItemType[playerNo]] - equipedIteminInv);
             }
 
             

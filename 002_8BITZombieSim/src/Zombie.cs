@@ -329,9 +329,8 @@ namespace _8_BIT_Zombie_Sim
                         gibChunk2.update(gameObjects, Stats.zombie[type].bloodColor);
                         gibChunk3.update(gameObjects, Stats.zombie[type].bloodColor);
                         Vector2 bloodRandom = new Vector2(r.Next(-10, 10), r.Next(-9, 9));
-                        // The alive check and the spawn position use different chunks: chunk3
-                        // alive spawns at chunk2, and chunk2 alive spawns at chunk3. The three
-                        // rolls each give about even odds.
+                        // Each live chunk bleeds at its own position. The three rolls each give
+                        // about even odds.
                         if (gibChunk1.alive)
                         {
                             if (r.Next(0, 2) == 1)
@@ -339,14 +338,14 @@ namespace _8_BIT_Zombie_Sim
                                 blood.Add(new Blood(gibChunk1.pos - bloodRandom / 2, Stats.zombie[type].bloodColor));
                             }
                         }
-                        if (gibChunk3.alive)
+                        if (gibChunk2.alive)
                         {
                             if (r.Next(1, 3) == 2)
                             {
                                 blood.Add(new Blood(gibChunk2.pos - bloodRandom / 2, Stats.zombie[type].bloodColor));
                             }
                         }
-                        if (gibChunk2.alive)
+                        if (gibChunk3.alive)
                         {
                             if (r.Next(2, 4) == 3)
                             {
@@ -932,7 +931,7 @@ namespace _8_BIT_Zombie_Sim
         /// <summary>
         /// Also true above the street (Y below 320) and within 50 of the target, so zombies stop
         /// short of players. The zombie loop skips any zombie at the same position, which covers
-        /// self. Object collide is tested at the current pos, not newPos.
+        /// self.
         /// </summary>
         private bool ZombieColides(Vector2 newPos, List<Zombie> zombies, List<GameObject> gameObjects, Vector2 playerPos)
         {
@@ -949,7 +948,7 @@ namespace _8_BIT_Zombie_Sim
             }
             foreach (GameObject g in gameObjects)
             {
-                if (g.collide(pos))
+                if (g.collide(newPos))
                 {
                     return true;
                 }

@@ -134,9 +134,9 @@ namespace _8_BIT_Zombie_Sim
             // The hardest difficulty keeps the mode between 3 and 5. The others keep it between 0
             // and 4, so mode 5 only happens on difficulty 3.
             if (difficulty == 3)
-                mode = (int)MathHelper.Clamp(mode, 3, 5);
+                mode = MathHelper.Clamp(mode, 3, 5);
             else
-                mode = (int)MathHelper.Clamp(mode, 0, 4);
+                mode = MathHelper.Clamp(mode, 0, 4);
         }
 
         /// <summary>

@@ -393,7 +393,7 @@ namespace _8_BIT_Zombie_Sim
             {
                 // Scales the clamped stat by value/target, so value 100 gives the same result as
                 // the first overload.
-                return (int)(((float)value / (float)achievementDetails[name].target) * MathHelper.Clamp(Statistics.getStat(achievementDetails[name].statName), 0, achievementDetails[name].target));
+                return (int)(((float)value / achievementDetails[name].target) * MathHelper.Clamp(Statistics.getStat(achievementDetails[name].statName), 0, achievementDetails[name].target));
             }
             else
             {

@@ -356,9 +356,9 @@ namespace _8_BIT_Zombie_Sim
                 int check = itemSelected[playerNo];
                 //adds keyboard support
                 if (playerStats.padNo == PlayerStats.playerPads.keyboard && !playerStats.mouseDisabled)
-                    itemSelected[playerNo] = (int)MathHelper.Clamp(itemSelected[playerNo] + playerStats.verticalMenuControl(), 3, inventory[playerNo].Count - 4);
+                    itemSelected[playerNo] = MathHelper.Clamp(itemSelected[playerNo] + playerStats.verticalMenuControl(), 3, inventory[playerNo].Count - 4);
                 else
-                    itemSelected[playerNo] = (int)MathHelper.Clamp(itemSelected[playerNo] + playerStats.verticalMenuControl(), 0, inventory[playerNo].Count - 1);
+                    itemSelected[playerNo] = MathHelper.Clamp(itemSelected[playerNo] + playerStats.verticalMenuControl(), 0, inventory[playerNo].Count - 1);
                 if (itemSelected[playerNo] != check)
                 {
                     Sound.playSound("move");

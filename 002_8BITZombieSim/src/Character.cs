@@ -383,9 +383,9 @@ namespace _8_BIT_Zombie_Sim
                 // pointer area offset is added on accept; with a pad it is kept between 0 and
                 // Count - 1.
                 if (playerStats.padNo == PlayerStats.playerPads.keyboard && !playerStats.mouseDisabled)
-                    itemSelected = (int)MathHelper.Clamp(itemSelected += playerStats.verticalMenuControl(), 3, floor[playerNo].Count() - 4);
+                    itemSelected = MathHelper.Clamp(itemSelected += playerStats.verticalMenuControl(), 3, floor[playerNo].Count() - 4);
                 else
-                    itemSelected = (int)MathHelper.Clamp(itemSelected += playerStats.verticalMenuControl(), 0, floor[playerNo].Count() - 1);
+                    itemSelected = MathHelper.Clamp(itemSelected += playerStats.verticalMenuControl(), 0, floor[playerNo].Count() - 1);
                 if (itemSelected != temp)
                     Sound.playSound("move");
                 if (playerStats.actionButtonPressed(GameAction.accept, true))
@@ -429,7 +429,7 @@ namespace _8_BIT_Zombie_Sim
                 int temp = itemSelected;
                 // Six main entries, 0 to 5; 5 opens the status panel and 0 to 4 open a filtered
                 // item list.
-                itemSelected = (int)MathHelper.Clamp(itemSelected += playerStats.verticalMenuControl(), 0, 5);
+                itemSelected = MathHelper.Clamp(itemSelected += playerStats.verticalMenuControl(), 0, 5);
                 itemSelected = playerStats.pointerArea(itemSelected);
                 if (itemSelected != temp)
                     Sound.playSound("move");
@@ -493,9 +493,9 @@ namespace _8_BIT_Zombie_Sim
                         itemSelected += playerStats.verticalMenuControl();
                         
                         if (playerStats.padNo == PlayerStats.playerPads.keyboard && !playerStats.mouseDisabled)
-                            itemSelected = (int)MathHelper.Clamp(itemSelected, 3, itemList.Count - 4);
+                            itemSelected = MathHelper.Clamp(itemSelected, 3, itemList.Count - 4);
                         else
-                            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, itemList.Count() - 1);
+                            itemSelected = MathHelper.Clamp(itemSelected, 0, itemList.Count() - 1);
                         if (itemSelected != temp)
                             Sound.playSound("move");
                         if (playerStats.actionButtonPressed(GameAction.back, true))
@@ -703,7 +703,7 @@ namespace _8_BIT_Zombie_Sim
             if (encumbered)
             {
                 velocity /= 2;
-                int weightOver = (int)MathHelper.Clamp((totalWeight - maxWeight), 0, 50);
+                int weightOver = MathHelper.Clamp((totalWeight - maxWeight), 0, 50);
                 velocity -= (velocity / 50) * weightOver;
             }
             if (adrenilineCounter != 0)
@@ -1220,7 +1220,7 @@ namespace _8_BIT_Zombie_Sim
         public void modifyHealth(int healthChange)
         {
             health += healthChange;
-            health = (int)MathHelper.Clamp(health, 0, maxHealth);
+            health = MathHelper.Clamp(health, 0, maxHealth);
             risingScore.Add(new RisingScore("+" + healthChange, pos.X, pos.Y - 50, Color.Green));
         }
 
@@ -1555,18 +1555,18 @@ namespace _8_BIT_Zombie_Sim
         public void upgradeUpdate()
         {
             maxHealth = healthLvl * 100;
-            health = (int)MathHelper.Clamp(health, 0, maxHealth);
+            health = MathHelper.Clamp(health, 0, maxHealth);
             if (speedLvl == 0)
                 speed = 3.875f;
             else
-                speed = 3.5f + (float)speedLvl * 0.5f;
+                speed = 3.5f + speedLvl * 0.5f;
         }
 
         public void addHealth(int healthToAdd)
         {
             Sound.playSound("heal");
             risingScore.Add(new RisingScore("+" + healthToAdd.ToString(), pos.X, pos.Y - 50, new Color(133, 255, 28)));
-            health = (int)MathHelper.Clamp(health += healthToAdd, 0, maxHealth);
+            health = MathHelper.Clamp(health += healthToAdd, 0, maxHealth);
         }
 
         /// <summary>

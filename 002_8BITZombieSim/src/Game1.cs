@@ -117,14 +117,14 @@ namespace _8_BIT_Zombie_Sim
             // Letterbox the 1280x720 picture inside the back buffer. The names are swapped:
             // heightScale is the width ratio and widthScale is the height ratio. For example, at
             // 1920x1080 both ratios are 1.5, negHeight is 0 and the rect fills the buffer.
-            float heightScale = ((float)(graphics.PreferredBackBufferWidth)) / 1280f;
-            float widthScale = ((float)(graphics.PreferredBackBufferHeight)) / 720f;
+            float heightScale = graphics.PreferredBackBufferWidth / 1280f;
+            float widthScale = graphics.PreferredBackBufferHeight / 720f;
             // When the width ratio is larger, the height limits the picture, so bars go left and
             // right. For example, at 2560x1080 the width ratio is 2 and the height ratio is 1.5,
             // so negWidth = (2560 - 1920) / 2 = 320 and the rect is 320,0,1920,1080.
             if (heightScale > widthScale)
             {
-                int negWidth = (int)(((float)(graphics.PreferredBackBufferWidth)) - 1280f * widthScale) / 2;
+                int negWidth = (int)(graphics.PreferredBackBufferWidth - 1280f * widthScale) / 2;
                 viewPortRect = new Rectangle(negWidth, 0, graphics.PreferredBackBufferWidth - (negWidth * 2), graphics.PreferredBackBufferHeight);
             }
             else
@@ -132,7 +132,7 @@ namespace _8_BIT_Zombie_Sim
                 // Otherwise the width limits the picture, so bars go top and bottom. For example,
                 // at 1280x1024 the width ratio is 1, negHeight = (1024 - 720) / 2 = 152 and the
                 // rect is 0,152,1280,720.
-                int negHeight = (int)(((float)(graphics.PreferredBackBufferHeight)) - 720f * heightScale) / 2;
+                int negHeight = (int)(graphics.PreferredBackBufferHeight - 720f * heightScale) / 2;
                 viewPortRect = new Rectangle(0, negHeight, graphics.PreferredBackBufferWidth, graphics.PreferredBackBufferHeight - (negHeight * 2));
             }
         }
@@ -143,16 +143,16 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         void Window_ClientSizeChanged(Object sender, EventArgs e)
         {
-            float heightScale = ((float)(GraphicsDevice.Viewport.Width)) / 1280f;
-            float widthScale = ((float)(GraphicsDevice.Viewport.Height)) / 720f;
+            float heightScale = GraphicsDevice.Viewport.Width / 1280f;
+            float widthScale = GraphicsDevice.Viewport.Height / 720f;
             if (heightScale > widthScale)
             {
-                int negWidth = (int)(((float)(GraphicsDevice.Viewport.Width)) - 1280f * widthScale) / 2;
+                int negWidth = (int)(GraphicsDevice.Viewport.Width - 1280f * widthScale) / 2;
                 viewPortRect = new Rectangle(negWidth, 0, GraphicsDevice.Viewport.Width - (negWidth * 2), GraphicsDevice.Viewport.Height);
             }
             else
             {
-                int negHeight = (int)(((float)(GraphicsDevice.Viewport.Height)) - 720f * heightScale) / 2;
+                int negHeight = (int)(GraphicsDevice.Viewport.Height - 720f * heightScale) / 2;
                 viewPortRect = new Rectangle(0, negHeight, GraphicsDevice.Viewport.Width, GraphicsDevice.Viewport.Height - (negHeight * 2));
             }
         }
@@ -498,7 +498,7 @@ namespace _8_BIT_Zombie_Sim
         void updateHudControl()
         {
             // Each menu step moves the HUD by 10 pixels, and the position is held within -60..30.
-            Option.hudPos = (int)MathHelper.Clamp(playerStats.verticalMenuControl() * 10 + Option.hudPos, -60, 30);
+            Option.hudPos = MathHelper.Clamp(playerStats.verticalMenuControl() * 10 + Option.hudPos, -60, 30);
             playerStats.setScreen(-3);//temp screen stuff
             if (playerStats.actionButtonPressed(GameAction.back, true) || playerStats.actionButtonPressed(GameAction.accept, true))
             {
@@ -515,7 +515,7 @@ namespace _8_BIT_Zombie_Sim
             Option.itemSelected = playerStats.pointerArea(Option.itemSelected);
             // Items 0..6 match the rows in drawOptions and the cases below, so they must stay in
             // step.
-            Option.itemSelected = (int)MathHelper.Clamp(Option.itemSelected, 0, 6);
+            Option.itemSelected = MathHelper.Clamp(Option.itemSelected, 0, 6);
             if (itemRolling != Option.itemSelected)
                 Sound.playSound("cock");
             if (playerStats.actionButtonPressed(GameAction.back, true))
@@ -697,7 +697,7 @@ namespace _8_BIT_Zombie_Sim
             slotchoice = playerStats.pointerArea(slotchoice);
             if (slotchoice == 3)
                 slotchoice = 2;
-            slotchoice = (int)MathHelper.Clamp(slotchoice, 0, 4);
+            slotchoice = MathHelper.Clamp(slotchoice, 0, 4);
             if (playerStats.actionButtonPressed(GameAction.accept, true))
             {
                 if (slotchoice != 4)
@@ -781,7 +781,7 @@ namespace _8_BIT_Zombie_Sim
             playerStats.setScreen(-4);//temp screen stuff
             slotchoice += playerStats.verticalMenuControl();
             slotchoice = playerStats.pointerArea(slotchoice);
-            slotchoice = (int)MathHelper.Clamp(slotchoice, 0, 4);
+            slotchoice = MathHelper.Clamp(slotchoice, 0, 4);
             if (save != slotchoice)
                 Sound.playSound("cock");
             if (playerStats.actionButtonPressed(GameAction.accept, true))
@@ -959,8 +959,8 @@ namespace _8_BIT_Zombie_Sim
 
             }
             #endregion
-            // No grain is drawn for the GameState with value 0.
-            if ((int)playerStats.gameState != 0 && Option.grain)
+            // No grain is drawn on the first splash screen.
+            if (playerStats.gameState != GameState.splash && Option.grain)
             {
                 drawGrain();
             }
@@ -1149,7 +1149,7 @@ namespace _8_BIT_Zombie_Sim
                 if (counter > 120)
                 {
                     if (counter < 220)
-                        alpha = 1f - ((float)(counter - 120) / 100f);
+                        alpha = 1f - ((counter - 120) / 100f);
                     else
                         alpha = 0f;
                 }
@@ -1178,13 +1178,13 @@ namespace _8_BIT_Zombie_Sim
                     drawGrain(counter > 350 ? Color.Yellow : Color.Black);
                    // The logo slowly zooms in: scale grows by 0.004 every 10 updates, so it is
                    // 1.048 at update 120.
-                   float scale = 1f+(float)counter/10f*0.004f;
+                   float scale = 1f+counter/10f*0.004f;
                     float alpha = 1f;
                     if (counter > 120)
                     {
                         if (counter < 220)
                         {
-                            alpha = 1f - ((float)(counter - 120) / 100f);
+                            alpha = 1f - ((counter - 120) / 100f);
                             Sprite.batch.Draw(Sprite.PCsplash[4], new Rectangle(0, 0, 1280, 720), Color.White * alpha);
                         }
                     }
@@ -1220,7 +1220,7 @@ namespace _8_BIT_Zombie_Sim
             // - 120 × 12 = 0 and 720 - 120 × 6 = 0.
             Vector2 squarePos = new Vector2(760 - (counter / 3), 360);
             Sprite.batch.Draw(Sprite.color, new Rectangle(-counter, 0, 2240, 720), Color.White);
-            Sprite.batch.Draw(Sprite.swirl, squarePos, null, Color.Black * 0.75f, (float)(counter) / 20f, new Vector2(750, 750), 1.2f, SpriteEffects.None, 0f);
+            Sprite.batch.Draw(Sprite.swirl, squarePos, null, Color.Black * 0.75f, counter / 20f, new Vector2(750, 750), 1.2f, SpriteEffects.None, 0f);
             Sprite.batch.Draw(Sprite.swirl, squarePos + new Vector2(50, 0), null, Color.Black * 0.95f, -(float)(counter) / 20f, new Vector2(750, 750), 1.2f, SpriteEffects.None, 0f);
             if (counter < 120)
             {

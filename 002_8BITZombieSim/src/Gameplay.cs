@@ -1784,7 +1784,7 @@ namespace _8_BIT_Zombie_Sim
             // has no options entry and clamps to 0..1.
             itemSelected = playerStats[0].pointerArea(itemSelected);
             itemSelected += playerStats[0].verticalMenuControl();
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 2);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 2);
             if (itemSelected != oldItemSelected)
             {
                 Sound.playSound("cock");
@@ -1824,7 +1824,7 @@ namespace _8_BIT_Zombie_Sim
             int oldItemSelected = itemSelected;
             itemSelected = itemSelected + playerStats[1].verticalMenuControl();
             itemSelected = playerStats[1].pointerArea(itemSelected);
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 1);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 1);
             if (itemSelected != oldItemSelected)
             {
                 Sound.playSound("cock");
@@ -2439,7 +2439,7 @@ namespace _8_BIT_Zombie_Sim
             Option.itemSelected += playerStats[0].verticalMenuControl();
             playerStats[0].setScreen(-2);
             Option.itemSelected = playerStats[0].pointerArea(Option.itemSelected);
-            Option.itemSelected = (int)MathHelper.Clamp(Option.itemSelected, 0, 6);
+            Option.itemSelected = MathHelper.Clamp(Option.itemSelected, 0, 6);
             if (oldItemSelected != Option.itemSelected)
             {
                 Sound.playSound("cock");
@@ -2490,7 +2490,7 @@ namespace _8_BIT_Zombie_Sim
         private void updateHudControl()
         {
             // Each menu step moves the HUD by 10 px, clamped to -60..30.
-            Option.hudPos = (int)MathHelper.Clamp(playerStats[0].verticalMenuControl() * 10 + Option.hudPos, -60, 30);
+            Option.hudPos = MathHelper.Clamp(playerStats[0].verticalMenuControl() * 10 + Option.hudPos, -60, 30);
             playerStats[0].setScreen(-3);
             if (playerStats[0].actionButtonPressed(GameAction.back) || playerStats[0].actionButtonPressed(GameAction.accept))
             {
@@ -3046,13 +3046,13 @@ namespace _8_BIT_Zombie_Sim
                 {
                     lightcolor = Dawn;
                     Sprite.batch.Draw(Sprite.screenshot, new Rectangle(0, 0, 1280, 720), lightcolor);
-                    lightcolor = Day * ((float)gameMinutes / (float)60) * 2;
+                    lightcolor = Day * ((float)gameMinutes / 60) * 2;
                 }
                 else
                 {
                     lightcolor = Day;
                     Sprite.batch.Draw(Sprite.screenshot, new Rectangle(0, 0, 1280, 720), lightcolor);
-                    lightcolor = Night * (((float)gameMinutes - 30) / (float)60) * 2;
+                    lightcolor = Night * (((float)gameMinutes - 30) / 60) * 2;
 
 
                 }
@@ -3063,13 +3063,13 @@ namespace _8_BIT_Zombie_Sim
                 {
                     lightcolor = Night;
                     Sprite.batch.Draw(Sprite.screenshot, new Rectangle(0, 0, 1280, 720), lightcolor);
-                    lightcolor = Day * ((float)gameMinutes / (float)60) * 2;
+                    lightcolor = Day * ((float)gameMinutes / 60) * 2;
                 }
                 else
                 {
                     lightcolor = Day;
                     Sprite.batch.Draw(Sprite.screenshot, new Rectangle(0, 0, 1280, 720), lightcolor);
-                    lightcolor = Dawn * (((float)gameMinutes - 30) / (float)60) * 2;
+                    lightcolor = Dawn * (((float)gameMinutes - 30) / 60) * 2;
 
                 }
             }
@@ -3089,11 +3089,11 @@ namespace _8_BIT_Zombie_Sim
                 Color darkness = Color.White * 0;
                 if (gameHours == 7)
                 {
-                    darkness = Color.Black * (1 - (float)gameMinutes / (float)60);
+                    darkness = Color.Black * (1 - (float)gameMinutes / 60);
                 }
                 if (gameHours == 20)
                 {
-                    darkness = Color.Black * ((float)gameMinutes / (float)60);
+                    darkness = Color.Black * ((float)gameMinutes / 60);
                 }
                 if (gameHours < 7 || gameHours > 20)
                 {
@@ -4256,13 +4256,13 @@ namespace _8_BIT_Zombie_Sim
             debug_ItemSelected += playerStats[0].verticalMenuControl();
 
 
-            debug_ItemSelected = (int)MathHelper.Clamp(debug_ItemSelected, 0, 13);
+            debug_ItemSelected = MathHelper.Clamp(debug_ItemSelected, 0, 13);
             switch (debug_ItemSelected)
             {
                 case 0:
                     if (playerStats[0].actionButtonPressed(GameAction.accept))
                     {
-                        characters[0].health = (int)MathHelper.Clamp((characters[0].health += 25), 0, characters[0].maxHealth);
+                        characters[0].health = MathHelper.Clamp((characters[0].health += 25), 0, characters[0].maxHealth);
                     }
                     break;
                 case 1:
@@ -4278,24 +4278,24 @@ namespace _8_BIT_Zombie_Sim
                     }
                     break;
                 case 3:
-                    characters[0].healthLvl = (int)MathHelper.Clamp(characters[0].healthLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].healthLvl = MathHelper.Clamp(characters[0].healthLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 4:
-                    characters[0].loadLvl = (int)MathHelper.Clamp(characters[0].loadLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].loadLvl = MathHelper.Clamp(characters[0].loadLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 5:
-                    characters[0].speedLvl = (int)MathHelper.Clamp(characters[0].speedLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].speedLvl = MathHelper.Clamp(characters[0].speedLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 6:
-                    characters[0].gunSkillLvl = (int)MathHelper.Clamp(characters[0].gunSkillLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].gunSkillLvl = MathHelper.Clamp(characters[0].gunSkillLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 7:
-                    characters[0].meleeSkillLvl = (int)MathHelper.Clamp(characters[0].meleeSkillLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].meleeSkillLvl = MathHelper.Clamp(characters[0].meleeSkillLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 8:
                     // Stepping the street forward past the generated ones creates the next street,
                     // as leaveStreet does.
-                    streetNo = (int)MathHelper.Clamp(streetNo + playerStats[0].horizontalMenuControl(), 0, targetStreet - 1);
+                    streetNo = MathHelper.Clamp(streetNo + playerStats[0].horizontalMenuControl(), 0, targetStreet - 1);
                     if (streetNo == streets.Count())
                     {
                         director.judge(characters);
@@ -4304,10 +4304,10 @@ namespace _8_BIT_Zombie_Sim
                     }
                     break;
                 case 9:
-                    characters[0].traderLvl = (int)MathHelper.Clamp(characters[0].traderLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].traderLvl = MathHelper.Clamp(characters[0].traderLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 10:
-                    characters[0].luckLvl = (int)MathHelper.Clamp(characters[0].luckLvl + playerStats[0].horizontalMenuControl(), 1, 4);
+                    characters[0].luckLvl = MathHelper.Clamp(characters[0].luckLvl + playerStats[0].horizontalMenuControl(), 1, 4);
                     break;
                 case 11:
                     if (playerStats[0].actionButtonPressed(GameAction.accept))

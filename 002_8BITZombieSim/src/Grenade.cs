@@ -100,7 +100,7 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         private void detonate(List<Zombie> zombies, List<GameObject> gameobjects)
         {
-            float percntDmg = (float)Stats.weapon[type].damage / (float)Stats.weapon[type].width;
+            float percntDmg = (float)Stats.weapon[type].damage / Stats.weapon[type].width;
             // Cleared before the zombie loop so the grenade cannot detonate again on later
             // updates.
             alive = false;
@@ -173,8 +173,8 @@ namespace _8_BIT_Zombie_Sim
         public void draw(float cameraPos)
         {
 
-            // An item type whose value is 0 is never drawn, whether in flight or exploding.
-            if ((int)type == 0)
+            // An item type of none is never drawn, whether in flight or exploding.
+            if (type == Item.Name.none)
             {
                 return;
             }

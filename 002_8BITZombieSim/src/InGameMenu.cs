@@ -466,11 +466,11 @@ namespace _8_BIT_Zombie_Sim
                 // For exactly 8 items the upper bound 1 is the same as Count - 7.
                 if (itemlist.Count() == 8)
                 {
-                    itemTopicSelected = (int)MathHelper.Clamp(itemSelected - 3, 0, 1);//3 = 0 , 4 = 1                
+                    itemTopicSelected = MathHelper.Clamp(itemSelected - 3, 0, 1);//3 = 0 , 4 = 1                
                 }
                 else
                 {
-                    itemTopicSelected = (int)MathHelper.Clamp(itemSelected - 3, 0, itemlist.Count() - 7);
+                    itemTopicSelected = MathHelper.Clamp(itemSelected - 3, 0, itemlist.Count() - 7);
                 }
                 // Only seven rows are drawn. itemTopicSelected + i stays below Count because
                 // itemTopicSelected is at most Count - 7.
@@ -603,11 +603,11 @@ namespace _8_BIT_Zombie_Sim
                 int itemTopicSelected;
                 if (itemlist.Count() == 8)
                 {
-                    itemTopicSelected = (int)MathHelper.Clamp(itemSelected - 3, 0, 1);//3 = 0 , 4 = 1                
+                    itemTopicSelected = MathHelper.Clamp(itemSelected - 3, 0, 1);//3 = 0 , 4 = 1                
                 }
                 else
                 {
-                    itemTopicSelected = (int)MathHelper.Clamp(itemSelected - 3, 0, itemlist.Count() - 7);
+                    itemTopicSelected = MathHelper.Clamp(itemSelected - 3, 0, itemlist.Count() - 7);
                 }
                 for (int i = 0; i < 7; i++)
                 {
@@ -738,11 +738,11 @@ namespace _8_BIT_Zombie_Sim
                 int itemTopicSelected;
                 if (itemlist.Count() == 8)
                 {
-                    itemTopicSelected = (int)MathHelper.Clamp(itemSelected - 3, 0, 1);//3 = 0 , 4 = 1                
+                    itemTopicSelected = MathHelper.Clamp(itemSelected - 3, 0, 1);//3 = 0 , 4 = 1                
                 }
                 else
                 {
-                    itemTopicSelected = (int)MathHelper.Clamp(itemSelected - 3, 0, itemlist.Count() - 7);
+                    itemTopicSelected = MathHelper.Clamp(itemSelected - 3, 0, itemlist.Count() - 7);
                 }
                 for (int i = 0; i < 7; i++)
                 {

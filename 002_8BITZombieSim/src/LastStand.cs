@@ -126,7 +126,7 @@ namespace _8_BIT_Zombie_Sim
 						subWave++;
                         if (subWave == wave * 3)
 						{
-							subWave = (int)MathHelper.Clamp(wave - 1, -1, 10);
+							subWave = MathHelper.Clamp(wave - 1, -1, 10);
 							rewards(characters);
                             waveTime = 0;
 							wave++;
@@ -426,7 +426,7 @@ namespace _8_BIT_Zombie_Sim
 
 						if (endTimer > 200)
 						{
-                            Sprite.drawText(new Vector2(1000, 410), pad((int)(characters[0].ZombiesKilled + characters[1].ZombiesKilled), 6), 8, Color.DarkCyan, Justification.centered);
+                            Sprite.drawText(new Vector2(1000, 410), pad(characters[0].ZombiesKilled + characters[1].ZombiesKilled, 6), 8, Color.DarkCyan, Justification.centered);
 						}
 					}
 					else

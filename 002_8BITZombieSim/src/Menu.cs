@@ -124,7 +124,7 @@ namespace _8_BIT_Zombie_Sim
             // The upper bound is the first index of the last page, count - 1 - (count - 1) % 3. With
             // 10 achievements it is 9, giving pages 0, 3, 6 and 9. With 9 it is 6. drawAchievements
             // hides "next>" at this same bound, so the two expressions must stay identical.
-            itemSelected = (int)MathHelper.Clamp(itemSelected + (playerStats.horizontalMenuControl() * 3), 0, Achievements.noOfAchievements() - 1 - ((Achievements.noOfAchievements() - 1) % 3));
+            itemSelected = MathHelper.Clamp(itemSelected + (playerStats.horizontalMenuControl() * 3), 0, Achievements.noOfAchievements() - 1 - ((Achievements.noOfAchievements() - 1) % 3));
         }
         void updateControlSelector()
         {
@@ -152,7 +152,7 @@ namespace _8_BIT_Zombie_Sim
             itemSelected += playerStats.verticalMenuControl();
             // The clamp runs before pointerArea, so the pointer can still return values outside
             // 0..7. drawMain treats 10 and 11 as the facebook and twitter icons.
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 7);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 7);
             playerStats.setScreen(-1, (int)menuState);
             itemSelected = playerStats.pointerArea(itemSelected);
             // The sound and colour change fire only for moves between list entries, not onto or
@@ -245,7 +245,7 @@ namespace _8_BIT_Zombie_Sim
             itemSelected = playerStats.pointerArea(itemSelected);
             // Here the clamp runs after pointerArea, so a pointer value is forced into 0..4. The
             // main and unlockables screens clamp first instead.
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 4);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 4);
             if (oldItem != itemSelected)
                 Sound.playSound("cock");
             if (playerStats.actionButtonPressed(GameAction.back))
@@ -330,7 +330,7 @@ namespace _8_BIT_Zombie_Sim
             itemSelected += playerStats.verticalMenuControl();
             playerStats.setScreen(-1, -1);
             itemSelected = playerStats.pointerArea(itemSelected);
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 3);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 3);
             if (oldItem != itemSelected)
             {
                 Sound.playSound("cock");
@@ -376,7 +376,7 @@ namespace _8_BIT_Zombie_Sim
             itemSelected += playerStats.verticalMenuControl();
             playerStats.setScreen(-1, -1);
             itemSelected = playerStats.pointerArea(itemSelected);
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 2);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 2);
             if (oldItem != itemSelected)
                 Sound.playSound("cock");
             if (playerStats.actionButtonPressed(GameAction.back))
@@ -528,7 +528,7 @@ namespace _8_BIT_Zombie_Sim
             itemSelected += playerStats.verticalMenuControl();
             // The clamp runs before pointerArea, as on the main menu. Sound and colour changes are
             // limited to values under 10 for the same reason.
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 5);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 5);
             playerStats.setScreen(-1, (int)menuState);
             itemSelected = playerStats.pointerArea(itemSelected);
             if (oldItem != itemSelected && itemSelected < 10 && oldItem < 10)
@@ -595,7 +595,7 @@ namespace _8_BIT_Zombie_Sim
             itemSelected += playerStats.verticalMenuControl();
             playerStats.setScreen(-1, -1);
             itemSelected = playerStats.pointerArea(itemSelected);
-            itemSelected = (int)MathHelper.Clamp(itemSelected, 0, 2);
+            itemSelected = MathHelper.Clamp(itemSelected, 0, 2);
             if (oldItem != itemSelected)
                 Sound.playSound("cock");
             if (playerStats.actionButtonPressed(GameAction.back))

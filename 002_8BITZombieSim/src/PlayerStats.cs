@@ -18,7 +18,7 @@ namespace _8_BIT_Zombie_Sim
     {
         /// <summary>
         /// Device slot a player is bound to. pad0 means no device has been assigned yet, and
-        /// updateVibrate tests (int)padNo == 0 for that. keyboard sits between pad4 and pad5, so
+        /// updateVibrate tests padNo == pad0 for that. keyboard sits between pad4 and pad5, so
         /// the numeric value is not a slot index; the switches map each name explicitly.
         /// </summary>
         public enum playerPads
@@ -422,7 +422,7 @@ namespace _8_BIT_Zombie_Sim
             controlSelector += verticalMenuControl();
             // With an empty list, Count - 1 is -1 and the clamp yields -1. With a single entry it
             // pins the index to 0.
-            controlSelector = (int)MathHelper.Clamp((float)controlSelector, 0f, (float)(controlslist.Count() - 1));
+            controlSelector = (int)MathHelper.Clamp(controlSelector, 0f, controlslist.Count() - 1);
 
             if (tempInt2 != controlSelector)
             {
@@ -1950,9 +1950,9 @@ namespace _8_BIT_Zombie_Sim
                 PlayerStats.mousePos.X += currentMouse.X - Option.config.width / 2;
                 PlayerStats.mousePos.Y += currentMouse.Y  - Option.config.height / 2;
 
-                mousePos = new Point((int)MathHelper.Clamp((float)mousePos.X, 0, (float)1280),
-                    (int)MathHelper.Clamp((float)mousePos.Y, 0, (float)720));
-                Mouse.SetPosition((int)Option.config.width / 2, (int)Option.config.height / 2);
+                mousePos = new Point((int)MathHelper.Clamp((float)mousePos.X, 0, 1280),
+                    (int)MathHelper.Clamp((float)mousePos.Y, 0, 720));
+                Mouse.SetPosition(Option.config.width / 2, Option.config.height / 2);
             }
             else
             {                            
@@ -1974,7 +1974,7 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         public void updateVibrate(float iLeftVibrate, float iRightVibrate)
         {
-            if ((int)padNo == 0)
+            if (padNo == playerPads.pad0)
                 return;
             
             leftVibrate = iLeftVibrate;

@@ -760,7 +760,7 @@ namespace _8_BIT_Zombie_Sim {
                     playerStats.setScreen(23, 0);
                     // There are four categories (weapons, throwables, items, ammo), so the index
                     // is kept to the range 0 to 3.
-                    subItemSelected = (int)MathHelper.Clamp(subItemSelected, 0, 3);
+                    subItemSelected = MathHelper.Clamp(subItemSelected, 0, 3);
                     subItemSelected = playerStats.pointerArea(subItemSelected);
 
                     if (playerStats.actionButtonPressed(GameAction.back, true)) {
@@ -804,9 +804,9 @@ namespace _8_BIT_Zombie_Sim {
                     if (playerStats.padNo == PlayerStats.playerPads.keyboard) {
                         // With keyboard, the stored index is kept 3 from each end of the list. The
                         // pointer offset is added to it when an item is accepted.
-                        listItemSelected = (int)MathHelper.Clamp(listItemSelected, 3, itemlist.Count - 4);
+                        listItemSelected = MathHelper.Clamp(listItemSelected, 3, itemlist.Count - 4);
                     } else {
-                        listItemSelected = (int)MathHelper.Clamp(listItemSelected, 0, itemlist.Count() - 1);
+                        listItemSelected = MathHelper.Clamp(listItemSelected, 0, itemlist.Count() - 1);
                     }
 
                     // The list input waits 15 updates while the panel slides in. drawOrder offsets
@@ -843,7 +843,7 @@ namespace _8_BIT_Zombie_Sim {
                     }
                     // The index is clamped again here because the keyboard path added a pointer
                     // offset on accept. That offset could point past either end of the list.
-                    listItemSelected = (int)MathHelper.Clamp(listItemSelected, 0, itemlist.Count() - 1);
+                    listItemSelected = MathHelper.Clamp(listItemSelected, 0, itemlist.Count() - 1);
                     selectedItemType = itemlist[listItemSelected];
 
                     if (playerStats.actionButtonPressed(GameAction.back, true)) {

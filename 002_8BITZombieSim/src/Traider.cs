@@ -630,7 +630,7 @@ namespace _8_BIT_Zombie_Sim
 
 
             mainItemSelected[playerNo] = playerStats.pointerArea(mainItemSelected[playerNo]);
-            mainItemSelected[playerNo] = (int)MathHelper.Clamp(mainItemSelected[playerNo], 0, 5);
+            mainItemSelected[playerNo] = MathHelper.Clamp(mainItemSelected[playerNo], 0, 5);
         }
         /// <summary>
         /// Buying has three views. Main picks a category from 0 to 4, items is the filtered list,
@@ -643,7 +643,7 @@ namespace _8_BIT_Zombie_Sim
                 playerStats.setScreen(1, 0);
                 subItemSelected[playerNo] = playerStats.pointerArea(subItemSelected[playerNo]);
 
-                subItemSelected[playerNo] = (int)MathHelper.Clamp(subItemSelected[playerNo], 0, 4);
+                subItemSelected[playerNo] = MathHelper.Clamp(subItemSelected[playerNo], 0, 4);
                 if (playerStats.actionButtonPressed(GameAction.back))
                 {
                     subItemSelected[playerNo] = 0;
@@ -695,11 +695,11 @@ namespace _8_BIT_Zombie_Sim
                     // With keyboard and mouse, the index is kept between 3 and Count-4 as the
                     // scroll base of the list. On accept, pointerArea() adds the offset of the row
                     // under the pointer.
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo] += playerStats.verticalMenuControl(), 3, itemlist[playerNo].Count - 4);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo] += playerStats.verticalMenuControl(), 3, itemlist[playerNo].Count - 4);
                 }
                 else
                 {
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
                 }
 
                 // A new view ignores input for 15 frames. drawMenus uses the same counter for the
@@ -735,11 +735,11 @@ namespace _8_BIT_Zombie_Sim
                 }
                 if (playerStats.padNo == PlayerStats.playerPads.keyboard && !playerStats.mouseDisabled)
                 {
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo] += playerStats.verticalMenuControl(), 3, itemlist[playerNo].Count - 4);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo] += playerStats.verticalMenuControl(), 3, itemlist[playerNo].Count - 4);
                 }
                 else
                 {
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
                 }
 
             }
@@ -764,7 +764,7 @@ namespace _8_BIT_Zombie_Sim
                         return;
                     }
 
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
                     // The selected item follows the list cursor, so it stays valid after the list
                     // has been refiltered.
                     selectedItemType[playerNo] = itemlist[playerNo][listItemSelected[playerNo]];
@@ -968,7 +968,7 @@ namespace _8_BIT_Zombie_Sim
             {
                 playerStats.setScreen(1, 0);
                 subItemSelected[playerNo] = playerStats.pointerArea(subItemSelected[playerNo]);
-                subItemSelected[playerNo] = (int)MathHelper.Clamp(subItemSelected[playerNo], 0, 3);
+                subItemSelected[playerNo] = MathHelper.Clamp(subItemSelected[playerNo], 0, 3);
 
                 if (playerStats.actionButtonPressed(GameAction.back))
                 {
@@ -1021,11 +1021,11 @@ namespace _8_BIT_Zombie_Sim
 
                 if (playerStats.padNo == PlayerStats.playerPads.keyboard && !playerStats.mouseDisabled)
                 {
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo] += playerStats.verticalMenuControl(), 3, itemlist[playerNo].Count - 4);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo] += playerStats.verticalMenuControl(), 3, itemlist[playerNo].Count - 4);
                 }
                 else
                 {
-                    listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
+                    listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
                 }
 
                 if (playerStats.actionButtonPressed(GameAction.back))
@@ -1174,7 +1174,7 @@ namespace _8_BIT_Zombie_Sim
                 equipedIteminInv = 1;
             }
             
-            int totalSoldValue = itemSellprice(character, Stats.item[selectedItemType[playerNo]].sellPrice) * (int)((character.inventory[selectedItemType[playerNo]]) -equipedIteminInv);
+            int totalSoldValue = itemSellprice(character, Stats.item[selectedItemType[playerNo]].sellPrice) * ((character.inventory[selectedItemType[playerNo]]) -equipedIteminInv);
             character.money += totalSoldValue;
             
             
@@ -1264,7 +1264,7 @@ namespace _8_BIT_Zombie_Sim
                 {
                     subItemSelected[playerNo] = playerStats.pointerArea(subItemSelected[playerNo]);
                 }
-                subItemSelected[playerNo] = (int)MathHelper.Clamp(subItemSelected[playerNo], 0, 6);
+                subItemSelected[playerNo] = MathHelper.Clamp(subItemSelected[playerNo], 0, 6);
 
                 if (playerStats.actionButtonPressed(GameAction.accept)) 
                 {
@@ -1498,7 +1498,7 @@ namespace _8_BIT_Zombie_Sim
                     }
                 }
                 filterBuying();
-                listItemSelected[playerNo] = (int)MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
+                listItemSelected[playerNo] = MathHelper.Clamp(listItemSelected[playerNo], 0, itemlist[playerNo].Count() - 1);
 
                 if (itemlist[playerNo].Count == 0)
                 {

@@ -2854,8 +2854,8 @@ namespace _8_BIT_Zombie_Sim
 
             }
             // Objects left after row 749 are foreground and drawn with 1.25 parallax.
-            int gjc = gameObjects.Count();
-            while (gjc != z)
+            int objectCount = gameObjects.Count();
+            while (objectCount != z)
             {
                 gameObjects[z].draw(cameraPos + (int)(cameraPos * .25f));
                 z++;

@@ -381,35 +381,35 @@ namespace _8_BIT_Zombie_Sim
         public void controlsSelected(bool listMouse = true)
         {
             // pad0 matches no case and keeps xbox.
-            ContolType tempType = ContolType.xbox;
+            ContolType padType = ContolType.xbox;
 
             switch (padNo)
             {
                 case (playerPads.keyboard):
-                    tempType = ContolType.keyboard;
+                    padType = ContolType.keyboard;
                     break;
                 case (playerPads.pad1):
                 case (playerPads.pad2):
                 case (playerPads.pad3):
                 case (playerPads.pad4):
-                    tempType = ContolType.xbox;
+                    padType = ContolType.xbox;
                     break;
                 case (playerPads.pad5):
                 case (playerPads.pad6):
                 case (playerPads.pad7):
                 case (playerPads.pad8):
-                    tempType = ContolType.thirdParty;
+                    padType = ContolType.thirdParty;
                     break;
             }
 
             controlslist = new List<ControlConfig>();
             foreach (ControlConfig control in Option.config.controls)
             {
-                if (control.controlType == tempType)
+                if (control.controlType == padType)
                 {
                     // Keyboard configs that use the mouse are listed only when listMouse is true.
                     // Gamepad configs are always listed.
-                    if (listMouse || tempType != ContolType.keyboard || control.mouseDisabled)
+                    if (listMouse || padType != ContolType.keyboard || control.mouseDisabled)
                     {
                         controlslist.Add(control);
                     }
@@ -418,13 +418,13 @@ namespace _8_BIT_Zombie_Sim
 
             // Previous selection, kept to play the move sound only when the index actually
             // changes.
-            int tempInt2 = controlSelector;
+            int oldControlSelector = controlSelector;
             controlSelector += verticalMenuControl();
             // With an empty list, Count - 1 is -1 and the clamp yields -1. With a single entry it
             // pins the index to 0.
             controlSelector = (int)MathHelper.Clamp(controlSelector, 0f, controlslist.Count() - 1);
 
-            if (tempInt2 != controlSelector)
+            if (oldControlSelector != controlSelector)
             {
                 Sound.playSound("cock");
             }
@@ -440,12 +440,12 @@ namespace _8_BIT_Zombie_Sim
             {
                 // Hovering a region whose returnNo is a valid list index moves the selection to
                 // it. pointerArea returns the current index when nothing is hovered.
-                if (tempType == ContolType.keyboard && pointerArea(controlSelector) < controlslist.Count())
+                if (padType == ContolType.keyboard && pointerArea(controlSelector) < controlslist.Count())
                 {
                     controlSelector = pointerArea(controlSelector);
 
 
-                    if (tempInt2 != controlSelector)
+                    if (oldControlSelector != controlSelector)
                     {
                         Sound.playSound("cock");
                     }
@@ -462,7 +462,7 @@ namespace _8_BIT_Zombie_Sim
 
                 // For the keyboard, anyKeyPressed skips the arrow keys, so navigating does not
                 // also select.
-                if (anyButtonPressed() || (tempType == ContolType.keyboard && anyKeyPressed()))
+                if (anyButtonPressed() || (padType == ContolType.keyboard && anyKeyPressed()))
                 {
                     Sound.playSound("shot");
                     loadControls(controlslist[controlSelector]);
@@ -718,26 +718,26 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         public Vector2 movement()
         {
-            Vector2 tempVector2 = new Vector2(0f);
+            Vector2 direction = new Vector2(0f);
 
             if (actionButtonPressed(GameAction.moveDown, false))
-                tempVector2.Y += 1;
+                direction.Y += 1;
 
             if (actionButtonPressed(GameAction.moveUp, false))
-                tempVector2.Y -= 1;
+                direction.Y -= 1;
 
             if (actionButtonPressed(GameAction.moveRight, false))
             {
-                tempVector2.X += 1;
-                if (tempVector2.Y != 0)
-                    tempVector2 *= 0.75f;
+                direction.X += 1;
+                if (direction.Y != 0)
+                    direction *= 0.75f;
             }
 
             if (actionButtonPressed(GameAction.moveLeft, false))
             {
-                tempVector2.X -= 1;
-                if (tempVector2.Y != 0)
-                    tempVector2 *= 0.75f;
+                direction.X -= 1;
+                if (direction.Y != 0)
+                    direction *= 0.75f;
             }
 
             switch (padNo)
@@ -750,9 +750,9 @@ namespace _8_BIT_Zombie_Sim
                     // used as is. Y is negated because screen Y grows downward.
                     if (currentPad.ThumbSticks.Left.X != 0 || currentPad.ThumbSticks.Left.Y != 0)
                     {
-                        tempVector2 = new Vector2(0);
-                        tempVector2.X = currentPad.ThumbSticks.Left.X;
-                        tempVector2.Y = -currentPad.ThumbSticks.Left.Y;
+                        direction = new Vector2(0);
+                        direction.X = currentPad.ThumbSticks.Left.X;
+                        direction.Y = -currentPad.ThumbSticks.Left.Y;
                     }
                     break;
                 case (playerPads.pad5):
@@ -761,20 +761,20 @@ namespace _8_BIT_Zombie_Sim
                 case (playerPads.pad8):
                     if (currentExtendedPad.GetAxis(ExtendedAxes.X) != 0 || currentExtendedPad.GetAxis(ExtendedAxes.Y) != 0)
                     {
-                        tempVector2 = new Vector2(0);
+                        direction = new Vector2(0);
 
                         // Extended sticks get a 0.25 dead zone per axis, so a drifting axis at
                         // rest gives 0 on that axis.
                         if (Math.Abs(currentExtendedPad.GetAxis(ExtendedAxes.X)) > 0.25d)
-                            tempVector2.X = currentExtendedPad.GetAxis(ExtendedAxes.X);
+                            direction.X = currentExtendedPad.GetAxis(ExtendedAxes.X);
 
                         if (Math.Abs(currentExtendedPad.GetAxis(ExtendedAxes.Y)) > 0.25d)
-                            tempVector2.Y = -currentExtendedPad.GetAxis(ExtendedAxes.Y);
+                            direction.Y = -currentExtendedPad.GetAxis(ExtendedAxes.Y);
                     }
                     break;
             }
 
-            return tempVector2;       
+            return direction;       
         }
 
         /// <summary>
@@ -1098,7 +1098,6 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         public string[] buttonNames(GameAction action)
         {
-            string tempString;
             List<String> enteredString = new List<string>();
 
             switch (padNo)
@@ -1111,8 +1110,7 @@ namespace _8_BIT_Zombie_Sim
                     {
                         if (buttonAction.actions == action)
                         {
-                            tempString = buttonAction.button.ToString();
-                            enteredString.Add(tempString);
+                            enteredString.Add(buttonAction.button.ToString());
                         }
                     }
                     break;
@@ -1121,16 +1119,14 @@ namespace _8_BIT_Zombie_Sim
                     {
                         if (mouseAction.actions == action)
                         {
-                            tempString = mouseAction.MouseButton.ToString();
-                            enteredString.Add(tempString);
+                            enteredString.Add(mouseAction.MouseButton.ToString());
                         }
                     }
                     foreach (KeyAction keyAction in keyActions)
                     {
                         if (keyAction.actions == action)
                         {
-                            tempString = keyAction.key.ToString();
-                            enteredString.Add(tempString);
+                            enteredString.Add(keyAction.key.ToString());
                         }
                     }
                     break;
@@ -1262,26 +1258,26 @@ namespace _8_BIT_Zombie_Sim
         {
             pointerActions = new List<pointerAction>();
 
-            int tempInt = 0;
+            int xOffset = 0;
 
-            // Side-panel menus that add tempInt to X move 515 px left. For example, 650 becomes
+            // Side-panel menus that add xOffset to X move 515 px left. For example, 650 becomes
             // 135.
             if (leftside)
-                tempInt = -515;
+                xOffset = -515;
 
             pointerActions.Add(new pointerAction(GameAction.facebook, new Rectangle(131, 570, 158, 35),10, -1, 0)); //return 10
             pointerActions.Add(new pointerAction(GameAction.twitter, new Rectangle(131, 605, 158, 35),11, -1, 0));  //return 11
-            int tempInt43 = 150;
-            // tempInt43 += 48 runs before each use, so the rows start at Y 198, then 246, 294 and
+            int rowY = 150;
+            // rowY += 48 runs before each use, so the rows start at Y 198, then 246, 294 and
             // so on, 48 px apart. The last row is taller, 70 px, to cover trailing space.
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),0, -1, 0)); //return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),1, -1, 0)); //return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),2, -1, 0)); //return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),3, -1, 0)); //return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),4, -1, 0)); //return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),5, -1, 0)); //return 5
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48),6, -1, 0)); //return 6
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 70),7, -1, 0)); //return 7
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),0, -1, 0)); //return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),1, -1, 0)); //return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),2, -1, 0)); //return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),3, -1, 0)); //return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),4, -1, 0)); //return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),5, -1, 0)); //return 5
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48),6, -1, 0)); //return 6
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 70),7, -1, 0)); //return 7
             pointerActions.Add(new pointerAction(GameAction.menuLeft, new Rectangle(130, 560, 220, 35), 0, -1, 15));
             pointerActions.Add(new pointerAction(GameAction.menuRight, new Rectangle(930, 560, 220, 35), 0, -1, 15));
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(530, 600, 220, 45), 0, -1, 15));
@@ -1294,13 +1290,13 @@ namespace _8_BIT_Zombie_Sim
             pointerActions.Add(new pointerAction(GameAction.facebook, new Rectangle(485, 582, 668, 37), 2, -1, 7));  //return 2
             pointerActions.Add(new pointerAction(GameAction.website, new Rectangle(519, 630, 354, 36), 3, -1, 7)); //return 3
 
-            tempInt43 = 150;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, tempInt43 += 48, 900, 48), 0, -1, 14));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, tempInt43 += 48, 900, 48), 1, -1, 14));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, tempInt43 += 48, 900, 48), 2, -1, 14));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, tempInt43 += 48, 900, 48), 3, -1, 14));//return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, tempInt43 += 48, 900, 48), 4, -1, 14));//return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, tempInt43 += 48, 900, 58), 5, -1, 14));//return 5
+            rowY = 150;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, rowY += 48, 900, 48), 0, -1, 14));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, rowY += 48, 900, 48), 1, -1, 14));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, rowY += 48, 900, 48), 2, -1, 14));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, rowY += 48, 900, 48), 3, -1, 14));//return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, rowY += 48, 900, 48), 4, -1, 14));//return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(160, rowY += 48, 900, 58), 5, -1, 14));//return 5
 
             pointerActions.Add(new pointerAction(GameAction.switchScores, new Rectangle(210, 600, 730, 40), 0, -5, 0));
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(210, 640, 100, 40), 0, -5, 0));
@@ -1309,22 +1305,22 @@ namespace _8_BIT_Zombie_Sim
 
 
             //extra playerconnectorsStart.  Dirty coop that has extra screen and back buttons.
-            tempInt43 = 150;//Back buttons are dirty...
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48), 0, -1, -1)); //return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48), 1, -1, -1)); //return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48), 2, -1, -1)); //return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 48), 3, -1, -1)); //return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 800, 65), 4, -1, -1)); //return 4
+            rowY = 150;//Back buttons are dirty...
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48), 0, -1, -1)); //return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48), 1, -1, -1)); //return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48), 2, -1, -1)); //return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 48), 3, -1, -1)); //return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 800, 65), 4, -1, -1)); //return 4
             //extra playerconnectorsEnd
 
-            tempInt43 = 170;//Back buttons are dirty...
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 48), 0, -2)); //return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 48), 1, -2)); //return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 48), 2, -2)); //return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 48), 3, -2)); //return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 48), 4, -2)); //return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 65), 5, -2)); //return 5
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, tempInt43 += 48, 800, 65), 6, -2)); //return 6
+            rowY = 170;//Back buttons are dirty...
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 48), 0, -2)); //return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 48), 1, -2)); //return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 48), 2, -2)); //return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 48), 3, -2)); //return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 48), 4, -2)); //return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 65), 5, -2)); //return 5
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(380, rowY += 48, 800, 65), 6, -2)); //return 6
 
             // Full screen with returnNo -99, so it never changes the selection; it only makes any
             // click count as accept.
@@ -1338,136 +1334,136 @@ namespace _8_BIT_Zombie_Sim
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(990, 0, 290, 720),0,-1,3));
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(0, 520, 1280, 200),0,-1,3));
 
-            tempInt43 = 150;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 48), 0, 3));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 48), 1, 3));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 48), 2, 3));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 65), 3, 3));//return 3
+            rowY = 150;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 48), 0, 3));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 48), 1, 3));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 48), 2, 3));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 65), 3, 3));//return 3
 
-            tempInt43 = 150;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 48), 0, 4));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 48), 1, 4));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, tempInt43 += 48, 400, 65), 2, 4));//return 2
+            rowY = 150;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 48), 0, 4));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 48), 1, 4));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(580, rowY += 48, 400, 65), 2, 4));//return 2
 
-            tempInt43 = 200;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43, 800, 100), 0, -4));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 100, 800, 100), 1, -4));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 100, 800, 100), 2, -4));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 100, 800, 100), 3, -4));//return 3
+            rowY = 200;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY, 800, 100), 0, -4));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 100, 800, 100), 1, -4));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 100, 800, 100), 2, -4));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 100, 800, 100), 3, -4));//return 3
             pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(930, 605, 150, 60), 4, -4));//return 4
 
-            tempInt43 = 110;
+            rowY = 110;
             // Rows report -3 to 2, letting the caller offset from a middle row. 999 marks the back
             // button's index.
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43, 500, 72), -3, 10, 0));//return -3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), -2, 10, 0));//return -2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), -1, 10, 0));//return -1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 0, 10, 0));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 1, 10, 0));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 2, 10, 0));//return 2
-            pointerActions.Add(new pointerAction(GameAction.takeAll, new Rectangle(650 + tempInt, 550, 500, 72), -99, 10, 0));//return -99
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 10, 0));//return 999
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY, 500, 72), -3, 10, 0));//return -3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), -2, 10, 0));//return -2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), -1, 10, 0));//return -1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 0, 10, 0));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 1, 10, 0));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 2, 10, 0));//return 2
+            pointerActions.Add(new pointerAction(GameAction.takeAll, new Rectangle(650 + xOffset, 550, 500, 72), -99, 10, 0));//return -99
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 10, 0));//return 999
 
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, 490, 350, 60), -99, 10, 1));//return -99
-            pointerActions.Add(new pointerAction(GameAction.takeAll, new Rectangle(650 + tempInt, 550, 350, 60), -99, 10, 1));//return -99
-            pointerActions.Add(new pointerAction(GameAction.pass, new Rectangle(650 + tempInt, 610, 350, 60), -99, 10, 1));//return -99
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 10, 1));//return 999
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, 490, 350, 60), -99, 10, 1));//return -99
+            pointerActions.Add(new pointerAction(GameAction.takeAll, new Rectangle(650 + xOffset, 550, 350, 60), -99, 10, 1));//return -99
+            pointerActions.Add(new pointerAction(GameAction.pass, new Rectangle(650 + xOffset, 610, 350, 60), -99, 10, 1));//return -99
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 10, 1));//return 999
 
-            tempInt43 = 130;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43, 500, 75), 0, 1, 0));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 1, 1, 0));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 2, 1, 0));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 3, 1, 0));//return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 4, 1, 0));//return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 5, 1, 0));//return 5
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 6, 1, 0));//return 6
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 1, 0));//return 999
+            rowY = 130;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY, 500, 75), 0, 1, 0));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 1, 1, 0));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 2, 1, 0));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 3, 1, 0));//return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 4, 1, 0));//return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 5, 1, 0));//return 5
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 6, 1, 0));//return 6
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 1, 0));//return 999
 
-            tempInt43 = 110;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43, 500, 72), -3, 1, 1));//return -3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), -2, 1, 1));//return -2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), -1, 1, 1));//return -1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 0, 1, 1));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 1, 1, 1));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 2, 1, 1));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 3, 1, 1));//return 3
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 1, 1));//return 999
-            pointerActions.Add(new pointerAction(GameAction.sellAll, new Rectangle(730 + tempInt, 650, 190, 50), 999, 1, 1));//return 999
+            rowY = 110;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY, 500, 72), -3, 1, 1));//return -3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), -2, 1, 1));//return -2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), -1, 1, 1));//return -1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 0, 1, 1));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 1, 1, 1));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 2, 1, 1));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 3, 1, 1));//return 3
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 1, 1));//return 999
+            pointerActions.Add(new pointerAction(GameAction.sellAll, new Rectangle(730 + xOffset, 650, 190, 50), 999, 1, 1));//return 999
 
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(675 + tempInt, 510, 350, 60), -99, 1, 2));//return -99
-            pointerActions.Add(new pointerAction(GameAction.buyAndEquip, new Rectangle(675 + tempInt, 570, 350, 60), -99, 1, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(675 + xOffset, 510, 350, 60), -99, 1, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.buyAndEquip, new Rectangle(675 + xOffset, 570, 350, 60), -99, 1, 2));//return -99
             // Shares its rectangle with buyAndEquip. Which one fires depends on the action the
             // caller asks for.
-            pointerActions.Add(new pointerAction(GameAction.sellAll, new Rectangle(675 + tempInt, 570, 350, 60), -99, 1, 2));//return -99
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 1, 2));//return 999
+            pointerActions.Add(new pointerAction(GameAction.sellAll, new Rectangle(675 + xOffset, 570, 350, 60), -99, 1, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 1, 2));//return 999
 
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(675 + tempInt, 540, 350, 60), -99, 1, -1));//return -99
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 1, -1));//return 999
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(675 + xOffset, 540, 350, 60), -99, 1, -1));//return -99
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 1, -1));//return 999
 
-            tempInt43 = 125;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43, 500, 72), 0, 1, 5));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 1, 1, 5));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 2, 1, 5));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 3, 1, 5));//return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 4, 1, 5));//return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 5, 1, 5));//return 5
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 6, 1, 5));//return 6
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 1, 5));//return 999
+            rowY = 125;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY, 500, 72), 0, 1, 5));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 1, 1, 5));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 2, 1, 5));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 3, 1, 5));//return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 4, 1, 5));//return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 5, 1, 5));//return 5
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 6, 1, 5));//return 6
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 1, 5));//return 999
 
-            tempInt43 = 130;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43, 500, 75), 0, 5, 0));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 1, 5, 0));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 2, 5, 0));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 3, 5, 0));//return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 4, 5, 0));//return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 75, 500, 75), 5, 5, 0));//return 5
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 5, 0));//return 999
+            rowY = 130;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY, 500, 75), 0, 5, 0));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 1, 5, 0));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 2, 5, 0));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 3, 5, 0));//return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 4, 5, 0));//return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 75, 500, 75), 5, 5, 0));//return 5
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 5, 0));//return 999
 
-            tempInt43 = 110;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43, 500, 72), -3, 5, 1));//return -3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), -2, 5, 1));//return -2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), -1, 5, 1));//return -1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 0, 5, 1));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 1, 5, 1));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 2, 5, 1));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + tempInt, tempInt43 += 72, 500, 72), 3, 5, 1));//return 3
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 5, 1));//return 999
+            rowY = 110;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY, 500, 72), -3, 5, 1));//return -3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), -2, 5, 1));//return -2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), -1, 5, 1));//return -1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 0, 5, 1));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 1, 5, 1));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 2, 5, 1));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(650 + xOffset, rowY += 72, 500, 72), 3, 5, 1));//return 3
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 5, 1));//return 999
 
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(675 + tempInt, 520, 350, 50), -99, 5, 2));//return -99
-            pointerActions.Add(new pointerAction(GameAction.useItem, new Rectangle(675 + tempInt, 570, 350, 50), -99, 5, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(675 + xOffset, 520, 350, 50), -99, 5, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.useItem, new Rectangle(675 + xOffset, 570, 350, 50), -99, 5, 2));//return -99
             // Same rectangle as accept above, so a click there satisfies both actions.
-            pointerActions.Add(new pointerAction(GameAction.dropAll, new Rectangle(675 + tempInt, 520, 350, 50), -99, 5, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.dropAll, new Rectangle(675 + xOffset, 520, 350, 50), -99, 5, 2));//return -99
 
-            pointerActions.Add(new pointerAction(GameAction.drop, new Rectangle(675 + tempInt, 470, 350, 50), -99, 5, 2));//return -99
+            pointerActions.Add(new pointerAction(GameAction.drop, new Rectangle(675 + xOffset, 470, 350, 50), -99, 5, 2));//return -99
 
-            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + tempInt, 650, 110, 50), 999, 5, 2));//return 999
+            pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(1040 + xOffset, 650, 110, 50), 999, 5, 2));//return 999
 
-            int tempInt2 = 0;
+            int playerXOffset = 0;
 
             // Player 2 in split screen uses the right half, 640 px further right.
             if (playerNo == 2) 
-                tempInt2 = 640;
+                playerXOffset = 640;
 
-            pointerActions.Add(new pointerAction(GameAction.menuLeft, new Rectangle(210 + tempInt2, 160, 55, 90), -99, 24));//return -99
-            pointerActions.Add(new pointerAction(GameAction.menuRight, new Rectangle(385 + tempInt2, 160, 55, 90), -99, 24));//return -99
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(240 + tempInt2, 310, 160, 50), -99, 24));//return -99
+            pointerActions.Add(new pointerAction(GameAction.menuLeft, new Rectangle(210 + playerXOffset, 160, 55, 90), -99, 24));//return -99
+            pointerActions.Add(new pointerAction(GameAction.menuRight, new Rectangle(385 + playerXOffset, 160, 55, 90), -99, 24));//return -99
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(240 + playerXOffset, 310, 160, 50), -99, 24));//return -99
 
-            tempInt43 = 110;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43, 500, 72), -3, 23, 1));//return -3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43 += 72, 500, 72), -2, 23, 1));//return -2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43 += 72, 500, 72), -1, 23, 1));//return -1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43 += 72, 500, 72), 0, 23, 1));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43 += 72, 500, 72), 1, 23, 1));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43 += 72, 500, 72), 2, 23, 1));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, tempInt43 += 72, 500, 72), 3, 23, 1));//return 3
+            rowY = 110;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY, 500, 72), -3, 23, 1));//return -3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY += 72, 500, 72), -2, 23, 1));//return -2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY += 72, 500, 72), -1, 23, 1));//return -1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY += 72, 500, 72), 0, 23, 1));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY += 72, 500, 72), 1, 23, 1));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY += 72, 500, 72), 2, 23, 1));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, rowY += 72, 500, 72), 3, 23, 1));//return 3
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(500, 650, 110, 50), 999, 23, 1));//return 999
 
 
-            tempInt43 = 130;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, tempInt43, 500, 72), 0, 23,0));//return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, tempInt43 += 72, 500, 72), 1, 23, 0));//return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, tempInt43 += 72, 500, 72), 2, 23, 0));//return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, tempInt43 += 72, 500, 72), 3, 23, 0));//return 3
+            rowY = 130;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, rowY, 500, 72), 0, 23,0));//return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, rowY += 72, 500, 72), 1, 23, 0));//return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, rowY += 72, 500, 72), 2, 23, 0));//return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(110, rowY += 72, 500, 72), 3, 23, 0));//return 3
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(500, 650, 110, 50), 999, 23, 0));//return 999
 
             pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(125, 520, 350, 60), -99, 23, 2));//return -99
@@ -1491,25 +1487,25 @@ namespace _8_BIT_Zombie_Sim
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(990, 0, 290, 720), 0, 21));
             pointerActions.Add(new pointerAction(GameAction.back, new Rectangle(0, 520, 1280, 200), 0, 21));
 
-            tempInt43 = 250;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43, 500, 30), 0, 12, 0)); //return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 1, 12, 0)); //return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 2, 12, 0)); //return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 3, 12, 0)); //return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 4, 12, 0)); //return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 5, 12, 0)); //return 5
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 6, 12, 0)); //return 6
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, tempInt43 += 30, 500, 30), 7, 12, 0)); //return 7
+            rowY = 250;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY, 500, 30), 0, 12, 0)); //return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 1, 12, 0)); //return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 2, 12, 0)); //return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 3, 12, 0)); //return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 4, 12, 0)); //return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 5, 12, 0)); //return 5
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 6, 12, 0)); //return 6
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(400, rowY += 30, 500, 30), 7, 12, 0)); //return 7
 
-            tempInt43 = 300;
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43, 500, 30), 0, 12, 1)); //return 0
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 1, 12, 1)); //return 1
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 2, 12, 1)); //return 2
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 3, 12, 1)); //return 3
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 4, 12, 1)); //return 4
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 5, 12, 1)); //return 5
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 6, 12, 1)); //return 6
-            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + tempInt, tempInt43 += 30, 500, 30), 7, 12, 1)); //return 7
+            rowY = 300;
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY, 500, 30), 0, 12, 1)); //return 0
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 1, 12, 1)); //return 1
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 2, 12, 1)); //return 2
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 3, 12, 1)); //return 3
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 4, 12, 1)); //return 4
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 5, 12, 1)); //return 5
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 6, 12, 1)); //return 6
+            pointerActions.Add(new pointerAction(GameAction.accept, new Rectangle(835 + xOffset, rowY += 30, 500, 30), 7, 12, 1)); //return 7
         }
 
         //ActionButtons to buttons.  Also to louch screen pointer targets
@@ -1603,7 +1599,7 @@ namespace _8_BIT_Zombie_Sim
         public bool activatePad()
         {
             bool changed = false;
-            int tempInt = 0;
+            int newPad = 0;
             for (int i = 0; i < 8; i++)
             {
                 for (int j = 0; j < currentPads[i].ButtonCount; j++)
@@ -1611,33 +1607,33 @@ namespace _8_BIT_Zombie_Sim
                     if (currentPads[i].IsButtonDown(j) && previousPads[i].IsButtonUp(j))
                     {
                         changed = true;
-                        tempInt = i;
-                        int tempInt2;
-                        int tempInt3;
+                        newPad = i;
+                        int xboxConfigs;
+                        int thirdPartyConfigs;
 
                         // Slots 0 to 3 are XInput and need an xbox config. Slots 4 to 7 need a
                         // thirdParty config.
-                        if (tempInt < 4)
+                        if (newPad < 4)
                         {
-                            tempInt2 = 0;
+                            xboxConfigs = 0;
                             foreach (ControlConfig control in Option.config.controls)
                             {
                                 if (control.controlType == ContolType.xbox)
-                                    tempInt2 += 1; 
+                                    xboxConfigs += 1; 
                             } 
 
-                            if (tempInt2 == 0)
+                            if (xboxConfigs == 0)
                                 changed = false;
                         }
                         else
                         {
-                            tempInt3 = 0;
+                            thirdPartyConfigs = 0;
                             foreach (ControlConfig control in Option.config.controls)
                             {
                                 if (control.controlType == ContolType.thirdParty)
-                                    tempInt3 += 1; 
+                                    thirdPartyConfigs += 1; 
                             } 
-                            if (tempInt3 == 0)
+                            if (thirdPartyConfigs == 0)
                                 changed = false;
                         }
                     }
@@ -1646,7 +1642,7 @@ namespace _8_BIT_Zombie_Sim
 
             if (changed)
             {
-                switch (tempInt)
+                switch (newPad)
                 {
                     case (0):
                         padNo = playerPads.pad1;
@@ -1692,14 +1688,14 @@ namespace _8_BIT_Zombie_Sim
                     // again.
                     mouseDisabled = false;
                     loadControls();
-                    int tempInt2 = 0;
+                    int keyboardConfigs = 0;
                     foreach (ControlConfig control in Option.config.controls)
                     {
                         if (control.controlType == ContolType.keyboard)
-                            tempInt2 += 1;
+                            keyboardConfigs += 1;
                     }
 
-                    if (tempInt2 != 0)
+                    if (keyboardConfigs != 0)
                     {
                         padNo = playerPads.keyboard;
                         controlSelected = false;
@@ -1739,37 +1735,37 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         public bool activatePad(PlayerStats otherPlayer)
         {
-            playerPads tempint = padNo;
-            bool tempBool = activatePad();
+            playerPads previousPad = padNo;
+            bool activated = activatePad();
             if (padNo == otherPlayer.padNo && !otherPlayer.padDisconnected())
             {
                 if (padNo == playerPads.keyboard)
                 {
                     if (!otherPlayer.mouseDisabled)
                     {
-                        int tempint2 = 0;
+                        int mouselessKeyboardConfigs = 0;
                         foreach (ControlConfig control in controlslist)
                         {
                             if (control.controlType == ContolType.keyboard && control.mouseDisabled)
                             {
-                                tempint2 += 1;
+                                mouselessKeyboardConfigs += 1;
                             }
                         }
 
-                        if (tempint2 == 0)
+                        if (mouselessKeyboardConfigs == 0)
                         {
-                            padNo = tempint;
-                            tempBool = false;
+                            padNo = previousPad;
+                            activated = false;
                         }
                     }
                 }
                 else
                 {
-                    padNo = tempint;
-                    tempBool = false;
+                    padNo = previousPad;
+                    activated = false;
                 }
             }
-            return tempBool;
+            return activated;
         }
 
         /// <summary>
@@ -1780,7 +1776,7 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         public int verticalMenuControl()
         {
-            int temp = 0;
+            int step = 0;
             // Both stick sources are read. An unused snapshot is default and reads as 0.
             if (!actionButtonPressed(GameAction.menuUp, false) && !actionButtonPressed(GameAction.menuDown, false) && Math.Abs(currentExtendedPad.GetAxis(ExtendedAxes.Y)) <= 0.25d && Math.Abs(currentPad.ThumbSticks.Left.Y) <= 0.25d)
             {
@@ -1799,7 +1795,7 @@ namespace _8_BIT_Zombie_Sim
                     if (upCounter == (upSpeed > 1 ? 15 : 30))
                     {
                         upCounter = 0;
-                        temp = -1;
+                        step = -1;
                         upSpeed += 1;
                     }
                 }
@@ -1809,13 +1805,13 @@ namespace _8_BIT_Zombie_Sim
                     if (downCounter == (downSpeed > 1 ? 15 : 30))
                     {
                         downCounter = 0;
-                        temp = 1;
+                        step = 1;
                         downSpeed += 1;
                     }
                 }
             }
 
-            return temp;
+            return step;
         }
 
         private int downCounter = 0;
@@ -1829,7 +1825,7 @@ namespace _8_BIT_Zombie_Sim
         /// </summary>
         public int horizontalMenuControl()
         {
-            int tempInt = 0;
+            int step = 0;
             if (!actionButtonPressed(GameAction.menuRight, false) && !actionButtonPressed(GameAction.menuLeft, false) && Math.Abs(currentPad.ThumbSticks.Left.X) <= 0.25d && Math.Abs(currentExtendedPad.GetAxis(ExtendedAxes.X)) <= 0.25d)
             {
                 leftCounter = 29;
@@ -1845,7 +1841,7 @@ namespace _8_BIT_Zombie_Sim
                     if (leftCounter == (leftSpeed > 1 ? 15 : 30))
                     {
                         leftCounter = 0;
-                        tempInt = -1;
+                        step = -1;
                         leftSpeed += 1;
                     }
                 }
@@ -1855,13 +1851,13 @@ namespace _8_BIT_Zombie_Sim
                     if (rightCounter == (rightSpeed > 1 ? 15 : 30))
                     {
                         rightCounter = 0;
-                        tempInt = 1;
+                        step = 1;
                         rightSpeed += 1;
                     }
                 }
             }
 
-            return tempInt;
+            return step;
         }
 
         private int rightCounter = 0;
@@ -2047,8 +2043,7 @@ namespace _8_BIT_Zombie_Sim
             if (padNo != playerPads.keyboard || mouseDisabled)
                 return;
 
-            Vector2 tempVector2 = new Vector2(mousePos.X, mousePos.Y);
-            Sprite.batch.Draw(Sprite.arrow, tempVector2, null, Color.White, 0, new Vector2(0), 2f, SpriteEffects.None, 1f);
+            Sprite.batch.Draw(Sprite.arrow, new Vector2(mousePos.X, mousePos.Y), null, Color.White, 0, new Vector2(0), 2f, SpriteEffects.None, 1f);
         }
         /// <summary>
         /// Debug overlay of live pointer regions: yellow, or red under the cursor, with a 1 px
@@ -2064,15 +2059,15 @@ namespace _8_BIT_Zombie_Sim
                 if (pointer.state1 == screenState1 && pointer.state2 == screenState2)
                 {
                     Color color = Color.Yellow;
-                    Rectangle tempRec = pointer.area;
-                    if (tempRec.Contains(mousePos))
+                    Rectangle area = pointer.area;
+                    if (area.Contains(mousePos))
                         color = Color.Red;
 
-                        Sprite.batch.Draw(Sprite.block, tempRec, color * 0.25f);
-                        Sprite.batch.Draw(Sprite.block, new Rectangle(tempRec.X, tempRec.Y, tempRec.Width, 1), color);
-                        Sprite.batch.Draw(Sprite.block, new Rectangle(tempRec.X, tempRec.Y, 1, tempRec.Height), color);
-                        Sprite.batch.Draw(Sprite.block, new Rectangle(tempRec.X + tempRec.Width, tempRec.Y, 1, tempRec.Height), color);
-                        Sprite.batch.Draw(Sprite.block, new Rectangle(tempRec.X, tempRec.Y + tempRec.Height, tempRec.Width, 1), color);
+                        Sprite.batch.Draw(Sprite.block, area, color * 0.25f);
+                        Sprite.batch.Draw(Sprite.block, new Rectangle(area.X, area.Y, area.Width, 1), color);
+                        Sprite.batch.Draw(Sprite.block, new Rectangle(area.X, area.Y, 1, area.Height), color);
+                        Sprite.batch.Draw(Sprite.block, new Rectangle(area.X + area.Width, area.Y, 1, area.Height), color);
+                        Sprite.batch.Draw(Sprite.block, new Rectangle(area.X, area.Y + area.Height, area.Width, 1), color);
                 }
             }
         }

@@ -1173,7 +1173,7 @@ namespace _8_BIT_Zombie_Sim
         /// <summary>
         /// Breaks a message into lines no wider than width at a glyph advance of 8 * size. A '*'
         /// forces a break, and the '*' itself is never copied into a line. Each line ends at the
-        /// last space before the width limit, so words are not split. publicI marks where the next
+        /// last space before the width limit, so words are not split. lineStart marks where the next
         /// line starts, and i is where the scan stopped. The outer loop ends once i lands on the
         /// final character, which is the space appended below.
         /// </summary>
@@ -1184,20 +1184,19 @@ namespace _8_BIT_Zombie_Sim
             message += " ";
             List<string> lines = new List<string>();
             string newMsg = "";
-            int maxWidth = width;
             int i = 0;
-            int publicI = 0;
+            int lineStart = 0;
             do
             {
                 // Every line starts scanning from the start of the text not yet emitted.
-                i = publicI;
+                i = lineStart;
                 newMsg = "";
                 do
                 {
                     newMsg += message[i];
                     i++;
                 }
-                while (((newMsg.Count()) * (8) * (size) < maxWidth) && i != message.Length && i < message.Count() && message[i] != '*');
+                while (((newMsg.Count()) * (8) * (size) < width) && i != message.Length && i < message.Count() && message[i] != '*');
                 // When the scan stopped on a '*', i stays on it, so the text before the marker
                 // becomes this line and the marker starts the next scan.
                 if (i != message.Count() && message[i] == '*')
@@ -1209,21 +1208,21 @@ namespace _8_BIT_Zombie_Sim
                     // A word wider than the whole width has no space to break on, so it is cut
                     // before the glyph that ran past the width.
                     int end = i;
-                    do { i--; } while (i > publicI && message[i] != ' ');
-                    if (i == publicI) { i = end - 1; }
+                    do { i--; } while (i > lineStart && message[i] != ' ');
+                    if (i == lineStart) { i = end - 1; }
                 }
                 newMsg = "";
-                // Copies from publicI up to i, skipping '*'. The do-while copies at least one
-                // character even when i has not moved past publicI, which moves publicI forward by
+                // Copies from lineStart up to i, skipping '*'. The do-while copies at least one
+                // character even when i has not moved past lineStart, which moves lineStart forward by
                 // at least one on every pass.
                 do
                 {
-                    if (message[publicI] != '*')
+                    if (message[lineStart] != '*')
                     {
-                        newMsg += message[publicI];
+                        newMsg += message[lineStart];
                     }
-                    publicI++;
-                } while (publicI < i);
+                    lineStart++;
+                } while (lineStart < i);
                 lines.Add(newMsg);
             }
             while (i != message.Length - 1);
